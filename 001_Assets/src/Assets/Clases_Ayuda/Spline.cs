@@ -1,0 +1,14 @@
+using UnityEngine;
+
+
+public enum eEndPointsMode {
+    AUTO, AUTOCLOSED, EXPLICIT
+}
+
+public enum eOrientationMode {
+    NODE, TANGENT
+}
+
+public enum eWrapMode {
+    ONCE, LOOP
+}

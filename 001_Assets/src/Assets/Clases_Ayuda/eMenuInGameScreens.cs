@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum eMenuInGameScreen
+{
+	Main = 0,
+	Video,
+	Sound,
+	Language
+}

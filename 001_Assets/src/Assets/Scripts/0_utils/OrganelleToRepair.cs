@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class OrganelleToRepair : MonoBehaviour {
+
+	public GameObject nbConstructorRelated;
+
+
+}

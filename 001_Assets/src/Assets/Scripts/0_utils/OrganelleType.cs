@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class OrganelleType : MonoBehaviour {
+
+
+
+	public eOrganelleType organelleType;
+}

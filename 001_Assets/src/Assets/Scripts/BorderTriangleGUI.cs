@@ -1,0 +1,86 @@
+using UnityEngine;
+
+public partial class BorderTriangleGUIDown : MonoBehaviour
+{
+    public GUIStyle downBtn;
+
+    private float left = 487.0f;
+    private float top = 746.0f;
+    private float width;
+    private float height;
+
+    private Rect btnRect;
+
+    private float newLeft;
+    private float newTop;
+    private float newWidth;
+    private float newHeight;
+
+    private Camera mainCamera;
+    private SelbevelCamera selbevelCamera;
+
+    void Start()
+    {
+        mainCamera = Camera.mainCamera;
+        selbevelCamera = mainCamera.GetComponent(typeof(SelbevelCamera)) as SelbevelCamera;
+
+        width = downBtn.normal.background.width * 0.6f;
+        height = downBtn.normal.background.height * 0.6f;
+    }
+
+    void Update()
+    {
+        UpdateOnScreenChanged();
+        SpecialBtn();
+    }
+
+    void OnGUI()
+    {
+        if (!GUIProperties.ON_SCREEN) // when given the word to close the "sight"...
+            return;
+        
+        GUI.depth = 0;
+        
+        if (GUI.Button(btnRect, "", downBtn))
+        {
+
+        }
+    }
+
+    private void SpecialBtn()
+    {
+        if (!GUIProperties.ON_SCREEN)
+            return;
+        if (!GUIProperties.FUNCTIONS_ACTIVE)
+            return;
+
+        if (Input.mousePosition.x >= btnRect.xMin && Input.mousePosition.x <= btnRect.xMax &&
+            mainCamera.pixelHeight - Input.mousePosition.y >= btnRect.yMin && mainCamera.pixelHeight - Input.mousePosition.y <= btnRect.yMax)
+        {
+            if (Input.GetMouseButtonDown(0) && !selbevelCamera.turnDownBtnRepeat)
+            {
+                selbevelCamera.turnDownBtn = false;
+                selbevelCamera.turnDownBtnRepeat = true;
+                SoundsFXUtil.fx_click02.audio.Play();
+            }
+            else if (Input.GetMouseButtonUp(0) && selbevelCamera.turnDownBtnRepeat)
+            {
+                selbevelCamera.turnDownBtnRepeat = false;
+            }
+        }
+        else if (Input.GetMouseButtonUp(0) && selbevelCamera.turnDownBtnRepeat)
+        {
+            selbevelCamera.turnDownBtnRepeat = false;
+        }
+        
+        if (Input.GetKeyDown(KeyCode.S) && !selbevelCamera.turnDownBtnRepeat)
+        {
+            selbevelCamera.turnDownBtn = false;
+            selbevelCamera.turnDownBtnRepeat = true;
+        }
+        else if (Input.GetKeyUp(KeyCode.S) && selbevelCamera.turnDownBtnRepeat)
+        {
+            selbevelCamera.turnDownBtnRepeat = false;
+        }
+    }
+}

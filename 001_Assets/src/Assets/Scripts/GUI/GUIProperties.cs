@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class GUIProperties {
+	
+	public static bool ON_SCREEN = true;
+	public static bool FUNCTIONS_ACTIVE = true;
+	
+	public static bool QUESTS_ON_SCREEN = true;
+	
+	public static bool TUTORIAL_ON_SCREEN = true;
+	
+	
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LevelsFinished{
+	public static bool[] LEVEL_FINISHED=new bool[7];
+	
+}

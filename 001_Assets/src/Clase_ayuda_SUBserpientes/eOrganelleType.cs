@@ -1,0 +1,4 @@
+public enum eOrganelleType {
+	BICAPA = 0,
+	TRICAPA
+}

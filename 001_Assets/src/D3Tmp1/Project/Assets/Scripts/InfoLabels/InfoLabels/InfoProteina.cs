@@ -1,0 +1,106 @@
+using UnityEngine;
+using System.Xml;
+using System.Globalization;
+
+//*****************************************************   INFO LABELS   **********************************************************************
+
+//Proteina
+public class InfoProteina : MonoBehaviour
+{
+	InfoLabelController infoLabelController;
+	InfoLabelGUI infoLabelGUI;
+	
+	float newLeft,newTop,newWidth,newHeight;
+	
+	//language
+	SelbevelLanguage currentLanguage = SelbevelLanguage.NONE;
+	bool langLoaded = false;
+	XmlNode infoNode;
+	string xmlTree;
+	string info;
+	
+	//image
+	Camera mainCamera;
+	public Texture image;
+	float widthImg;
+	float heightImg;
+	float newWidthImg;
+	float newHeightImg;
+	float newLeftImg;
+	float newTopImg;
+	
+	GUIStyle labelStyle = new GUIStyle();
+	float sizeAspectImg = 0.72f;
+	
+	// Use this for initialization
+	void Start ()
+	{
+		mainCamera =  Camera.mainCamera;
+		infoLabelController = GameObject.Find("CommonInfoController").GetComponent(typeof(InfoLabelController)) as InfoLabelController;
+		infoLabelGUI = this.gameObject.GetComponent(typeof(InfoLabelGUI)) as InfoLabelGUI;
+		labelStyle.wordWrap = true;
+		labelStyle.clipping = TextClipping.Overflow;
+		labelStyle.normal.textColor = Color.white;
+		labelStyle.alignment = TextAnchor.UpperLeft;
+		xmlTree = "selbevel_language/info_label/proteinaselected/lang";
+		widthImg = (float)(image.width)*sizeAspectImg;
+		heightImg = (float)(image.height)*sizeAspectImg;
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+		UpdateOnScreenChanged();
+		CheckLanguage ();		
+	}
+	
+	void UpdateOnScreenChanged ()
+	{
+		labelStyle.font = infoLabelGUI.currentFont;
+		newLeft = infoLabelGUI.newLeft + 15*mainCamera.pixelHeight/GUIBaseResolution.HEIGHT;
+		newTop = infoLabelGUI.newTop + 15*mainCamera.pixelHeight/GUIBaseResolution.HEIGHT;
+		newWidth = infoLabelGUI.newWidth - 30*mainCamera.pixelHeight/GUIBaseResolution.HEIGHT;
+		newHeight = infoLabelGUI.newHeight - 30*mainCamera.pixelHeight/GUIBaseResolution.HEIGHT;
+		newWidthImg =widthImg*mainCamera.pixelHeight/GUIBaseResolution.HEIGHT;
+		newHeightImg = heightImg*mainCamera.pixelHeight/GUIBaseResolution.HEIGHT;
+		newLeftImg = newLeft + newWidth - newWidthImg;
+		newTopImg = newTop + 5*mainCamera.pixelHeight/GUIBaseResolution.HEIGHT;		
+	}
+	
+	void CheckLanguage()
+	{
+		if (currentLanguage == SelbevelLanguage.NONE)
+		{
+			currentLanguage = SelbevelLanguages.currentLang;
+		}
+		else if ((currentLanguage != SelbevelLanguage.NONE)&&(!langLoaded))
+		{
+			infoNode = SelbevelLanguages.lang_current.SelectSingleNode(xmlTree);
+			info =infoNode.InnerText.ToString(CultureInfo.InvariantCulture);
+			langLoaded = true;
+		}
+		if ((langLoaded) && (currentLanguage != SelbevelLanguages.currentLang))
+		{
+			infoNode = SelbevelLanguages.lang_current.SelectSingleNode(xmlTree);
+			info =infoNode.InnerText.ToString(CultureInfo.InvariantCulture);
+			currentLanguage = SelbevelLanguages.currentLang;
+		}	
+	}
+	
+	void OnGUI()
+	{		
+		if (!GUIProperties.ON_SCREEN)
+		{
+			return;
+		}
+		GUI.depth = -1;
+		if(infoLabelController.proteinaSelected == true)
+		{
+			Rect position = new Rect(newLeftImg, newTopImg, newWidthImg, newHeightImg);
+			GUI.DrawTexture(position,image,ScaleMode.StretchToFill);
+			
+			Rect rect = new Rect(newLeft,newTop, newWidth, newHeight);
+			GUI.Label(rect,info,labelStyle);
+		}
+	}
+}

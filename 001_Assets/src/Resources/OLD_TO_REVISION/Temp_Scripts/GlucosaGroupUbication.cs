@@ -1,0 +1,176 @@
+using UnityEngine;
+
+public class GlucosaGroupUbication : MonoBehaviour
+{
+    public Texture2D gizmoSelect;
+
+    //Variables para la interfaz
+	float distance;
+    float screenPosX, screenPosY;
+	float maxX, maxY;
+    float sizeAspect = 0.5f;
+    float cameraLimit = 50f;
+    public bool outfrontCameraGizmos = true, backCameraGizmos = true;
+    public float alpha = 0.8f;
+
+    Camera selbevelCamera;
+    Vector3 screenPosition;
+
+    void Start()
+    {
+      selbevelCamera = Camera.mainCamera;
+    }
+
+
+    void Update()
+    {
+      distance = Vector3.Distance(transform.position, selbevelCamera.transform.position);
+		  screenPosition = selbevelCamera.WorldToScreenPoint(transform.position);
+      screenPosition.y = selbevelCamera.pixelHeight - screenPosition.y;
+
+      maxX = selbevelCamera.pixelWidth - sizeAspect * gizmoSelect.width;
+      maxY = selbevelCamera.pixelHeight - sizeAspect * gizmoSelect.height;
+
+      screenPosX = screenPosition.x - sizeAspect * gizmoSelect.width /2f;
+      screenPosY = screenPosition.y - sizeAspect * gizmoSelect.height * 1.5f;
+    }
+
+    void OnGUI(){
+
+      if(gameObject.tag == "glucosaGroupTag")
+      {
+          if(screenPosition.z >= 0){
+            if (screenPosX >= 0 && screenPosX <= maxX )
+            {
+                if (screenPosY >= 0 && screenPosY <= maxY && distance <= cameraLimit)
+                {
+                    GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, alpha);
+      				          GUI.depth = 100;
+      				          GUI.DrawTexture(new Rect(screenPosX, screenPosY, sizeAspect * gizmoSelect.width, sizeAspect * gizmoSelect.height), gizmoSelect, ScaleMode.StretchToFill);
+                }
+
+                if(outfrontCameraGizmos)
+                {
+                  if (screenPosY > maxY)
+                  {
+                      GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, alpha);
+        				          GUI.depth = 100;
+        				          GUI.DrawTexture(new Rect(screenPosX, maxY, sizeAspect * gizmoSelect.width, sizeAspect * gizmoSelect.height), gizmoSelect, ScaleMode.StretchToFill);
+                  }
+
+                  if (screenPosY < 0){
+                    GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, alpha);
+      				          GUI.depth = 100;
+      				          GUI.DrawTexture(new Rect(screenPosX, 0, sizeAspect * gizmoSelect.width, sizeAspect * gizmoSelect.height), gizmoSelect, ScaleMode.StretchToFill);
+                  }
+                }
+            }
+              if(outfrontCameraGizmos)
+              {
+                if (screenPosX < 0)
+                {
+                    if (screenPosY >= 0 && screenPosY <= maxY)
+                    {
+                      GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, alpha);
+      				            GUI.depth = 100;
+      				            GUI.DrawTexture(new Rect(0, screenPosY, sizeAspect * gizmoSelect.width, sizeAspect * gizmoSelect.height), gizmoSelect, ScaleMode.StretchToFill);
+                    }
+
+                    if (screenPosY > maxY)
+                    {
+                      GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, alpha);
+      				            GUI.depth = 100;
+      				            GUI.DrawTexture(new Rect(0, maxY, sizeAspect * gizmoSelect.width, sizeAspect * gizmoSelect.height), gizmoSelect, ScaleMode.StretchToFill);
+                    }
+
+                    if (screenPosY < 0)
+                    {
+                      GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, alpha);
+      				            GUI.depth = 100;
+      				            GUI.DrawTexture(new Rect(0, 0, sizeAspect * gizmoSelect.width, sizeAspect * gizmoSelect.height), gizmoSelect, ScaleMode.StretchToFill);
+                    }
+
+                }
+
+                if (screenPosX > maxX)
+                {
+                    if (screenPosY >= 0 && screenPosY <= maxY)
+                    {
+                      GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, alpha);
+      				            GUI.depth = 100;
+      				            GUI.DrawTexture(new Rect(maxX, screenPosY, sizeAspect * gizmoSelect.width, sizeAspect * gizmoSelect.height), gizmoSelect, ScaleMode.StretchToFill);
+                    }
+
+                    if (screenPosY > maxY)
+                    {
+                      GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, alpha);
+      				            GUI.depth = 100;
+      				            GUI.DrawTexture(new Rect(maxX, maxY, sizeAspect * gizmoSelect.width, sizeAspect * gizmoSelect.height), gizmoSelect, ScaleMode.StretchToFill);
+                    }
+
+                    if (screenPosY < 0)
+                    {
+                      GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, alpha);
+      				            GUI.depth = 100;
+      				            GUI.DrawTexture(new Rect(maxX, 0, sizeAspect * gizmoSelect.width, sizeAspect * gizmoSelect.height), gizmoSelect, ScaleMode.StretchToFill);
+                    }
+                }
+              }
+            }
+            if (screenPosition.z < 0 && backCameraGizmos)
+            {
+
+                if (screenPosX > maxX/2)
+                {
+                    if (screenPosY >= 0 && screenPosY <= maxY)
+                    {
+                      GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, alpha);
+      				            GUI.depth = 100;
+      				            GUI.DrawTexture(new Rect(0, screenPosY, sizeAspect * gizmoSelect.width, sizeAspect * gizmoSelect.height), gizmoSelect, ScaleMode.StretchToFill);
+                    }
+
+                    if (screenPosY > maxY)
+                    {
+                      GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, alpha);
+      				            GUI.depth = 100;
+      				            GUI.DrawTexture(new Rect(0, maxY, sizeAspect * gizmoSelect.width, sizeAspect * gizmoSelect.height), gizmoSelect, ScaleMode.StretchToFill);
+                    }
+
+                    if (screenPosY < 0)
+                    {
+                      GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, alpha);
+      				            GUI.depth = 100;
+      				            GUI.DrawTexture(new Rect(0, 0, sizeAspect * gizmoSelect.width, sizeAspect * gizmoSelect.height), gizmoSelect, ScaleMode.StretchToFill);
+                    }
+                }
+
+                if (screenPosX <= maxX/2)
+                {
+                    if (screenPosY >= 0 && screenPosY <= maxY)
+                    {
+                      GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, alpha);
+      				            GUI.depth = 100;
+      				            GUI.DrawTexture(new Rect(maxX, screenPosY, sizeAspect * gizmoSelect.width, sizeAspect * gizmoSelect.height), gizmoSelect, ScaleMode.StretchToFill);
+                    }
+
+                    if (screenPosY > maxY)
+                    {
+                      GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, alpha);
+      				            GUI.depth = 100;
+      				            GUI.DrawTexture(new Rect(maxX, maxY, sizeAspect * gizmoSelect.width, sizeAspect * gizmoSelect.height), gizmoSelect, ScaleMode.StretchToFill);
+                    }
+
+                    if (screenPosY < 0)
+                    {
+                      GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, alpha);
+      				            GUI.depth = 100;
+      				            GUI.DrawTexture(new Rect(maxX, 0, sizeAspect * gizmoSelect.width, sizeAspect * gizmoSelect.height), gizmoSelect, ScaleMode.StretchToFill);
+                    }
+
+                }
+
+            }
+      }
+    }
+
+}

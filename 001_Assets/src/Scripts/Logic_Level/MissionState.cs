@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MissionState : MonoBehaviour
+{
+	public bool missionSuccess;
+	public bool missionFail;
+}

@@ -1,0 +1,72 @@
+using UnityEngine;
+using System.Collections;
+
+public partial class Score_Total : MonoBehaviour
+{
+	private Score_GUILabels score_GUILabels;
+	private Camera mainCamera;
+	private Rect baseRect;
+	private GUIStyle labelStyle = new GUIStyle();
+	private float bonusLabelLeft = 400;
+	private float bonusLabelTop = 350;
+	private float bonusLabelWidth;
+	private float bonusLabelHeight;
+	private float newBonusLabelLeft;
+	private float newBonusLabelTop;
+	private float newBonusLabelWidth;
+	private float newBonusLabelHeight;
+	private Rect bonusLabelRect;
+
+	private int currentPoints;
+	private int pointCounter = 0;
+	private bool stopIncrement = false;
+	public float secondsToWait = 2.5f;
+
+	void Start()
+	{
+		score_GUILabels = gameObject.GetComponent(typeof(Score_GUILabels)) as Score_GUILabels;
+		mainCamera = Camera.mainCamera;
+
+		labelStyle.wordWrap = true;
+		labelStyle.clipping = TextClipping.Overflow;
+		labelStyle.alignment = TextAnchor.LowerRight;
+
+		currentPoints = Score_Table.LEVEL_SCORE[Score_Table.CURRENT_LEVEL];
+		StartCoroutine(CounterIncrement());
+		StartCoroutine(TimerIncrement());
+	}
+
+	void Update()
+	{
+		labelStyle.font = score_GUILabels.pointTStyle.font;
+		labelStyle.normal.textColor = score_GUILabels.pointTStyle.normal.textColor;
+		baseRect = score_GUILabels.baseRect;
+		UpdateOnScreenChanged();
+	}
+
+	void OnGUI()
+	{
+		GUI.depth = -201;
+		GUI.Label(bonusLabelRect, pointCounter.ToString(), labelStyle);
+	}
+
+	 private IEnumerator CounterIncrement()
+	 {
+		 while (!stopIncrement)
+		 {
+		 	if (currentPoints > 10)
+		 	{
+		 		pointCounter = Random.Range(10, currentPoints);
+		 	}
+		 	yield return 0;
+		 }
+
+		 pointCounter = currentPoints;
+	}
+
+	IEnumerator TimerIncrement()
+	{
+		yield return new WaitForSeconds(secondsToWait);
+		stopIncrement = true;
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class NodeObjetiveId : MonoBehaviour {
+
+	public int nodeId;
+
+}

@@ -1,0 +1,53 @@
+using UnityEngine;
+
+public class NBGlucosaAttachedIcon : MonoBehaviour {
+	
+	public Texture glucosaIcon;
+
+	private NBToCollectGlucosa nbToCollectGlucosa;
+	
+	private Rect positionAndSize;
+	
+	private Vector3 screenPos;
+	
+	private float screenPosX;
+	
+	private float screenPosY;
+	
+	private Camera mainCamera;
+	
+	private float sizeAspect = 0.3f;
+	
+	private float alpha = 0.8f;
+	
+	void Start ()
+	{
+		mainCamera = Camera.mainCamera;
+		
+		nbToCollectGlucosa = gameObject.GetComponent(typeof(NBToCollectGlucosa)) as NBToCollectGlucosa;
+	}
+	
+	void Update ()
+	{
+		screenPos = mainCamera.WorldToScreenPoint(transform.position);
+		
+		screenPosX = screenPos.x - glucosaIcon.width*sizeAspect/2.0f;
+		
+		screenPosY = mainCamera.pixelHeight - screenPos.y - glucosaIcon.height*sizeAspect*1.5f;
+		
+	}
+	
+	void OnGUI ()
+	{
+		if (!nbToCollectGlucosa.withGlucosa || gameObject.layer != LayerMask.NameToLayer("Nanobots")) 
+		{
+			return;
+		}
+		if (screenPos.z >=0 )
+		{
+			GUI.color = new Color(GUI.color.r,GUI.color.g,GUI.color.b,alpha);
+			GUI.depth = 100;
+			GUI.DrawTexture(new Rect(screenPosX,screenPosY,glucosaIcon.width*sizeAspect,glucosaIcon.height*sizeAspect),glucosaIcon,ScaleMode.StretchToFill);
+		}
+	}
+}

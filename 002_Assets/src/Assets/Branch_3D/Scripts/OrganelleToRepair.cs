@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class OrganelleToRepair : MonoBehaviour {
+	
+	public GameObject nbConstructorRelated;
+}

@@ -1,0 +1,51 @@
+using UnityEngine;
+
+public class InitRibosomasOnCell : MonoBehaviour {
+
+    GameObject moleculeGroup;
+    GameObject molecule;
+    int densidad = 5;
+    float radioEsferaDensidad = 1.0f;
+    MoleculesGroupProperties ribosomaGroupProperties;
+
+    MasterLevel masterLevel;
+    bool initialized;
+	// Use this for initialization
+	void Start () {
+        this.masterLevel = GameObject.Find("MasterLevelGO").GetComponent(typeof(MasterLevel)) as MasterLevel;
+	}
+
+	// Update is called once per frame
+	void Update () {
+        if (this.masterLevel.isLevelOk && !initialized) {
+            initialized = true;
+            moleculeGroup = GameObject.Find("RibosomaGroup_GO");
+            molecule = GameObject.Find("Ribosoma_GO");
+            while (transform.gameObject.transform.FindChild("Position_Ribosomas") != null) {
+                CreateGroup(transform.gameObject.transform.FindChild("Position_Ribosomas").gameObject);
+            }
+        }
+	}
+
+    void CreateGroup(GameObject positionGO) {
+        GameObject moleculeGroupInstance = Instantiate(moleculeGroup, positionGO.transform.position, positionGO.transform.rotation) as GameObject;
+        moleculeGroupInstance.transform.parent = positionGO.transform.parent;
+        moleculeGroupInstance.tag = "ribosomaGroupTag";
+        GameObjectsUtils.SetGOAndChildrensToLayer(LayerMask.NameToLayer("Moleculas"), moleculeGroupInstance);
+        CreateMolecule(moleculeGroupInstance);
+        DestroyImmediate(positionGO);
+        ribosomaGroupProperties = moleculeGroupInstance.GetComponent(typeof(MoleculesGroupProperties)) as MoleculesGroupProperties;
+        ribosomaGroupProperties.canCheckCapacitie = true;
+
+    }
+
+    void CreateMolecule(GameObject groupGO) {
+        for (int i = 0; i <= densidad; i++) {
+            Vector3 initPosition = Random.insideUnitSphere * radioEsferaDensidad + groupGO.transform.position;
+            GameObject moleculeInstance = Instantiate(molecule, initPosition, groupGO.transform.rotation) as GameObject;
+            moleculeInstance.transform.parent = groupGO.transform;
+            moleculeInstance.tag = "ribosomaTag";
+            GameObjectsUtils.SetGOAndChildrensToLayer(LayerMask.NameToLayer("Molecula"), moleculeInstance);
+        }
+    }
+}

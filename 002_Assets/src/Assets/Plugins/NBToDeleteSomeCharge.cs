@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class NBToDeleteSomeCharge : MonoBehaviour {
+		
+		
+		public GameObject someCharge;
+		public bool deleteCharge = false;
+		private NBSomeCharge nbSomeCharge;
+		
+		// Use this for initialization
+		void Start () {
+				nbSomeCharge = gameObject.GetComponent(typeof(NBSomeCharge)) as NBSomeCharge;
+		}
+		
+		// Update is called once per frame
+		void Update () {
+		
+				if (someCharge == null) {
+						someCharge = nbSomeCharge.someCharge;
+				}
+				
+				if (deleteCharge) {
+						
+						if (someCharge != null) {
+								DestroyImmediate (someCharge);
+						}
+						
+						deleteCharge = false;
+				}
+				
+		}
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class LevelsFinished {	
+    public static bool[] LEVEL_FINISHED = new bool[7];
+}

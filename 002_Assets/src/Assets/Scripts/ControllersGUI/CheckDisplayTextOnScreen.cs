@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class CheckDisplayTextOnScreen : MonoBehaviour {
+
+    public bool someInfoOnScreen;
+	
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class VIROleadaIndex : MonoBehaviour {
+	
+	public int oleadaIndex = 0;
+}

@@ -1,0 +1,85 @@
+using UnityEngine;
+using System.Xml;
+using System.Globalization;
+
+public class SkillBtnNBHunter_Antiviral_info : MonoBehaviour {
+	
+	private SkillBtnNBHunter_Antiviral skillBtnNBHunter_Antiviral;
+	private InfoLabelGUI infoLabelGUI;
+	private Rect btnRectRelated;
+	private Rect infoRect;
+	private float newLeft, newTop, newWidth, newHeight;
+	
+	private SelbevelLanguage currentLanguage;
+	private bool langLoaded;
+	private XmlNode infoNode;
+	private string xmlTree;
+	private string info;
+	private float width=140;
+	private float height=20;
+	
+	public GUIStyle infoLabelStyle;
+	private Camera mainCamera;
+	
+	void Start () 
+	{
+		mainCamera = Camera.mainCamera;
+		skillBtnNBHunter_Antiviral = gameObject.GetComponent(typeof(SkillBtnNBHunter_Antiviral)) as SkillBtnNBHunter_Antiviral;
+		infoLabelGUI = GameObject.Find("GUICommonInfo").GetComponent(typeof(InfoLabelGUI)) as InfoLabelGUI;
+		
+		infoLabelStyle.wordWrap = true;
+		infoLabelStyle.clipping = TextClipping.Clip;
+		infoLabelStyle.normal.textColor = Color.white;
+		infoLabelStyle.alignment = TextAnchor.UpperLeft;
+		
+		xmlTree = "selbevel_language/info_skills/antiviral/lang";
+	}
+	
+	void Update () 
+	{
+		infoLabelStyle.font = infoLabelGUI.currentFont;
+		btnRectRelated = skillBtnNBHunter_Antiviral.buttonRect;
+		UpdateOnScreenChanged();
+		CheckLanguage();
+	}
+	
+	void UpdateOnScreenChanged()
+	{
+		newLeft = btnRectRelated.xMin - (5 * mainCamera.pixelHeight / GUIBaseResolution.HEIGHT);
+		newTop = btnRectRelated.yMax + (2 * mainCamera.pixelHeight / GUIBaseResolution.HEIGHT);
+		newWidth = width * mainCamera.pixelHeight / GUIBaseResolution.HEIGHT;
+		newHeight = height * mainCamera.pixelHeight / GUIBaseResolution.HEIGHT;
+		infoRect = new Rect(newLeft, newTop, newWidth, newHeight);
+	}
+	
+	void OnGUI () 
+	{
+		if (!GUIProperties.ON_SCREEN) return;
+		GUI.depth = -2;
+		
+		if(skillBtnNBHunter_Antiviral.onMouse)
+		if(skillBtnNBHunter_Antiviral.onScreen)
+			GUI.Label(infoRect, info, infoLabelStyle);
+	}
+	
+	void CheckLanguage()
+	{
+		if (currentLanguage == SelbevelLanguage.Undefined)
+			currentLanguage = SelbevelLanguages.currentLang;
+		else if (System.Convert.ToInt32(currentLanguage) != 0 && !langLoaded) {
+			ActualiceData();
+			langLoaded = true;
+		}
+		if (langLoaded && currentLanguage != SelbevelLanguages.currentLang) {
+			ActualiceData();
+			currentLanguage = SelbevelLanguages.currentLang;
+		}
+		
+	}
+	
+	void ActualiceData()
+	{
+		infoNode = SelbevelLanguages.lang_current.SelectSingleNode(xmlTree);
+		info = infoNode.InnerText.ToString(CultureInfo.InvariantCulture);
+	}
+}

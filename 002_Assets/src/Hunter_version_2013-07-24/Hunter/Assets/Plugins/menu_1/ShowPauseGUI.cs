@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ShowPauseGUI : MonoBehaviour {
+	public Texture pauseImage;
+	public GUIStyle labelStyle;
+}

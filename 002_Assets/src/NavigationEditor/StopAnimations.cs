@@ -1,0 +1,22 @@
+using System;
+using UnityEngine;
+
+public class StopAnimations : MonoBehaviour {
+	
+	private UnityEngine.Object[] animatedObjects;//Array that all the animations
+	private GameObject animatedGO;
+	private string nameObject;
+
+	void Start () {
+		//Find animations
+		animatedObjects = GameObject.FindObjectsOfTypeIncludingAssets(typeof(Animation));
+		//Stop one by one all the animations
+		for (int i=0;i<animatedObjects.Length;i++){
+			nameObject = animatedObjects[i].name;
+			animatedGO = GameObject.Find(nameObject);
+			if(animatedGO != null){
+				animatedGO.animation.enabled = false;
+			}
+		}
+	}
+}

@@ -1,0 +1,83 @@
+using UnityEngine;
+
+public class BorderTriangleGUIRight : MonoBehaviour {
+
+    public GUIStyle rightBtn;
+    private float width, height;
+    private Rect btnRect;
+    private float right = 5, top = 359;
+
+    private float newRight, newTop, newWidth, newHeight;
+    private Camera mainCamera;
+    private SelbevelCamera selbevelCamera;
+
+    void Start()
+    {
+        this.mainCamera = Camera.mainCamera;
+        selbevelCamera = this.mainCamera.GetComponent(typeof(SelbevelCamera)) as SelbevelCamera;
+
+        // Set the width & height of the texture x 0.6
+        width = rightBtn.normal.background.width * 0.6f;
+        height = rightBtn.normal.background.height * 0.6f;
+    }
+
+    void Update()
+    {
+        this.UpdateOnScreenChanged();
+        this.SpecialBtn();
+    }
+
+    void UpdateOnScreenChanged()
+    {
+        newRight = right * this.mainCamera.pixelHeight / GUIBaseResolution.HEIGHT;
+        newTop = top * this.mainCamera.pixelHeight / GUIBaseResolution.HEIGHT;
+        newWidth = width * this.mainCamera.pixelHeight / GUIBaseResolution.HEIGHT;
+        newHeight = height * this.mainCamera.pixelHeight / GUIBaseResolution.HEIGHT;
+
+        btnRect = new Rect(this.mainCamera.pixelWidth - (newRight + newWidth), newTop, newWidth, newHeight);
+    }
+
+    void OnGUI()
+    {
+        if (!GUIProperties.ON_SCREEN)
+            return;
+
+        GUI.depth = 0;
+        if (GUI.Button(btnRect, string.Empty, rightBtn))
+        {
+        }
+    }
+
+    void SpecialBtn()
+    {
+        if (!GUIProperties.ON_SCREEN)
+            return;
+
+        if (!GUIProperties.FUNCTIONS_ACTIVE)
+            return;
+
+        if (Input.mousePosition.x >= btnRect.xMin && Input.mousePosition.x <= btnRect.xMax && this.mainCamera.pixelHeight - Input.mousePosition.y >= btnRect.yMin && this.mainCamera.pixelHeight - Input.mousePosition.y <= btnRect.yMax)
+        {
+            if (Input.GetMouseButtonDown(0) && !selbevelCamera.turnRightBtnRepeat)
+            {
+                selbevelCamera.turnRightBtn = false;
+                selbevelCamera.turnRightBtnRepeat = true;
+
+                SoundsFXUtil.fx_click02.audio.Play();
+            }
+            else if (Input.GetMouseButtonUp(0) && selbevelCamera.turnRightBtnRepeat)
+                selbevelCamera.turnRightBtnRepeat = false;
+        }
+        else if (Input.GetMouseButtonUp(0) && selbevelCamera.turnRightBtnRepeat)
+            selbevelCamera.turnRightBtnRepeat = false;
+
+        if (Input.GetKeyDown(KeyCode.D) && !selbevelCamera.turnRightBtnRepeat)
+        {
+            selbevelCamera.turnRightBtn = false;
+            selbevelCamera.turnRightBtnRepeat = true;
+        }
+        else if (Input.GetKeyUp(KeyCode.D) && selbevelCamera.turnRightBtnRepeat)
+            selbevelCamera.turnRightBtnRepeat = false;
+
+    }
+}
