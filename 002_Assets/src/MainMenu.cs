@@ -2,11 +2,9 @@ using UnityEngine;
 using System.Xml;
 using System.Globalization;
 
-public enum eMenu { NONE, PLAY, OPTIONS, CREDITS, CREDITS_OTHERS,MANUAL,TOPTEN };
-
 public class MainMenu : MonoBehaviour {
 	public Texture backgroundVertical;
-	public eMenu MENUSCREEN = eMenu.NONE;
+	public eMenu MENUSCREEN = eMenu.MAIN_MENU;
 	public GUIStyle btnStyle;
 	private Camera mainCamera;
 	private float reasonScr;
@@ -204,7 +202,7 @@ public class MainMenu : MonoBehaviour {
 	}
 
 	void OnGUI() {	
-		if(MENUSCREEN != eMenu.NONE){
+		if(MENUSCREEN != eMenu.MAIN_MENU){
 			return;
 		}else{
 			GUI.depth = 0;
@@ -242,7 +240,7 @@ public class MainMenu : MonoBehaviour {
 	void ScapeOption ()
 	{
 		if(Input.GetKeyDown(KeyCode.Escape)){
-			if(MENUSCREEN == eMenu.NONE){
+			if(MENUSCREEN == eMenu.MAIN_MENU){
 			}
 		}
 	}
