@@ -109,15 +109,19 @@ namespace SelbevelPlayer
 		{
 			MainCamera();
 			Add<MainMenu>(Obj("MenuBtnsGO"));
-			Obj("Mouse_click01_snd", null, typeof(AudioSource));
+			Obj("Mouse_click01_snd", null, typeof(AudioSource), typeof(FXControlVolume));
+			Obj("Music_snd", null, typeof(AudioSource), typeof(MusicControlVolume)).audio.Play();
 			Obj("ScoresGO", null, typeof(Score_Table), typeof(Score_TOP_TEN));
 			Obj("SSLogoSelbevel", null, typeof(SSLogoSelbevel));
 			Obj("WaterMarkGO", null, typeof(WaterMark), typeof(ShowVersion));
 			LanguageController();
 			AllFonts();
-			MainMenuScreens();
+			// The options screen's parts find each other on their one object.
+			Obj("MainOptionsGO", null, typeof(MainOptions), typeof(MainVolumeOptions), typeof(MainModeScreenOptions),
+				typeof(MainLanguageOptions), typeof(MainQualityOptions), typeof(MainScreenResolutions));
+			Obj("MainManualGO", null, typeof(MainManual));
+			Obj("CreditsGO", null, typeof(Cinematic_Credits));
+			Obj("MainTopTenGO", null, typeof(MainTopTen));
 		}
-
-		static partial void MainMenuScreens();
 	}
 }

@@ -198,15 +198,26 @@ namespace UnityEngine
 			RunInvocations();
 			RunCoroutines();
 			foreach (MonoBehaviour b in Running()) if (b.started) Call(b, "LateUpdate");
-			GUI.BeginFrame();
+			if (GUI.HasEvent())
+			{
+				OnGUI(GUI.Layout);
+				GUI.EndLayout();
+				OnGUI(GUI.Event);
+			}
+			OnGUI(GUI.Repaint);
+			GUI.EndFrame();
+			EndOfFrame();
+		}
+
+		private static void OnGUI(int pass)
+		{
+			GUI.BeginPass(pass);
 			foreach (MonoBehaviour b in Running())
 			{
 				if (!b.started) continue;
 				GUI.BeginBehaviour(b);
 				Call(b, "OnGUI");
 			}
-			GUI.EndFrame();
-			EndOfFrame();
 		}
 
 		private static void StartBehaviour(MonoBehaviour b)

@@ -146,6 +146,8 @@ namespace UnityEngine
 		private static int controlIndex;
 		private static GUIItem hot;
 		private static GUIItem focus;
+		private static int pass;
+		internal const int Layout = 0, Event = 1, Repaint = 2;
 		private static string typed;
 
 		// What the last frame drew, back to front.
@@ -163,16 +165,23 @@ namespace UnityEngine
 			hot = null; focus = null; typed = null; skin_ = null; depth = 0; color = Color.white;
 		}
 
-		internal static void BeginFrame()
+		// A frame with a click or typing runs OnGUI three times, as Unity does: layout (finds the control on top), the event
+		// (only that control answers), then the repaint that the frame shows. Other frames only repaint.
+		internal static bool HasEvent() { return Input.GetMouseButtonDown(0) || typed != null; }
+
+		internal static void BeginPass(int kind)
 		{
+			pass = kind;
 			items = new List<GUIItem>();
+		}
+
+		internal static void EndLayout()
+		{
 			hot = null;
-			if (Input.GetMouseButtonDown(0))
-			{
-				Vector2 p = MouseGUI();
-				hot = lastItems.Where(i => i.control && i.rect.Contains(p)).OrderBy(i => i.depth).ThenByDescending(i => i.order).FirstOrDefault();
-				focus = hot != null && (hot.kind == "TextField" || hot.kind == "TextArea") ? hot : null;
-			}
+			if (!Input.GetMouseButtonDown(0)) return;
+			Vector2 p = MouseGUI();
+			hot = items.Where(i => i.control && i.rect.Contains(p)).OrderBy(i => i.depth).ThenByDescending(i => i.order).FirstOrDefault();
+			focus = hot != null && (hot.kind == "TextField" || hot.kind == "TextArea") ? hot : null;
 		}
 
 		internal static void BeginBehaviour(MonoBehaviour b)
@@ -192,7 +201,8 @@ namespace UnityEngine
 		{
 			lastItems = items;
 			owner = null;
-			if (focus != null && typed != null) typed = null;
+			hot = null;
+			typed = null;
 		}
 
 		private static Vector2 MouseGUI() { return new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y); }
@@ -207,7 +217,7 @@ namespace UnityEngine
 
 		private static bool Is(GUIItem a, GUIItem b) { return a != null && b != null && a.owner == b.owner && a.index == b.index && a.kind == b.kind; }
 
-		private static bool Clicked(GUIItem item) { return Is(hot, item) && item.rect.Contains(MouseGUI()); }
+		private static bool Clicked(GUIItem item) { return pass == Event && Is(hot, item) && item.rect.Contains(MouseGUI()); }
 
 		private static string Describe(string text, GUIStyle style)
 		{
@@ -298,9 +308,8 @@ namespace UnityEngine
 		{
 			text = text ?? "";
 			GUIItem item = Add(kind, "\"" + text.Replace("\n", "\\n") + "\"", position, true);
-			if (Is(focus, item))
+			if (pass == Event && Is(focus, item))
 			{
-				focus = item;
 				if (typed != null)
 				{
 					text += typed;

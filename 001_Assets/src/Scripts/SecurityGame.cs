@@ -5,6 +5,7 @@ using System.Security.Cryptography;
 
 public class SecurityGame {
 	public static string secretKey = "files???";
+	public static string secretKeyTdes = "kokoro#scores@selbevel!!";
 	
 	public static void EncryptFile(string sInputFilename,  string sOutputFilename,  string sKey){
 		FileStream fsInput;
@@ -49,4 +50,13 @@ public class SecurityGame {
 		fsread.Dispose();
 	}
 	
+	// Triple DES counterpart of the DES methods, for a string: the key (24 ASCII bytes) and its first 8 bytes as IV; the result in Base64.
+	public static string TDES(string sText, string sKey){
+		TripleDESCryptoServiceProvider TDES = new TripleDESCryptoServiceProvider();
+		TDES.Key = ASCIIEncoding.ASCII.GetBytes(sKey);
+		TDES.IV = ASCIIEncoding.ASCII.GetBytes(sKey.Substring(0, 8));
+		ICryptoTransform tdesencrypt = TDES.CreateEncryptor();
+		byte[] bytearrayinput = Encoding.UTF8.GetBytes(sText);
+		return System.Convert.ToBase64String(tdesencrypt.TransformFinalBlock(bytearrayinput, 0, bytearrayinput.Length));
+	}
 }

@@ -31,7 +31,7 @@ public class Score_Table : MonoBehaviour {
 	}
 	
 	private System.Collections.IEnumerator CheckDirectoryExist (){
-		string path = Directory.GetCurrentDirectory()+"\\Scores";
+		string path = Directory.GetCurrentDirectory()+Path.DirectorySeparatorChar+"Scores";
 		if(!Directory.Exists(path)){
 			Directory.CreateDirectory("Scores");
 			yield return 1;

@@ -154,7 +154,7 @@ public class TransformGlucosaToATP : MonoBehaviour {
             this.enabled = false; 
         }
 
-        if (visorSwitchMaterial.actualVisor == VisorController.ENERGY) {
+        if (visorSwitchMaterial.actualVisor == (int)VisorController.ENERGY) {
             GameObjectsUtils.ChangeMaterialIncludeChildrens(this.gameObject, visorSwitchMaterial.energy);
 
             if (visorSwitchMaterialMT01 != null && visorSwitchMaterialMT02 != null) {

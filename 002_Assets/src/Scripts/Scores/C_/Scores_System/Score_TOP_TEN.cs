@@ -61,7 +61,7 @@ public class Score_TOP_TEN : MonoBehaviour {
 	#endregion
 	
 	void Start () {
-		string mySecureFolder = Directory.GetCurrentDirectory() + "\\Scores";
+		string mySecureFolder = Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "Scores";
 		
 		if( !Directory.Exists(mySecureFolder) ) {
 			Directory.CreateDirectory("Scores");
