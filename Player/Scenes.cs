@@ -18,7 +18,9 @@ namespace SelbevelPlayer
 			builders.Clear();
 			builders[Program.FirstScene] = Intro;
 			builders["main_menu_3D"] = MainMenu3D;
-			AddMoreScenes();
+			CinematicScenes();
+			ScoreScenes();
+			EditorScenes();
 			Engine.BuildScene = name =>
 			{
 				Action build;
@@ -27,10 +29,19 @@ namespace SelbevelPlayer
 			};
 		}
 
-		static partial void AddMoreScenes();
+		// Each of these, in its own file, adds its scenes to the builders.
+		static partial void CinematicScenes();
+		static partial void ScoreScenes();
+		static partial void EditorScenes();
 
-		public static readonly string[] Tags = { };
-		public static readonly string[] Layers = { };
+		internal static void Scene(string name, Action build) { builders[name] = build; }
+
+		public static readonly string[] Tags = { "nanobotTag", "badGuyTag", "glucosaGroupTag", "atpGroupTag", "proteinaTag", "lipidoTag", "lineClon",
+			"arrowDownTag", "arrow3DTag", "organelleDamagedTag", "nanobotPreCacheTag", "nanobotAveriatedTag", "hdecarbonoTag", "ribosomaGroupTag",
+			"proteinaGroupTag", "lipidoGroupTag", "hdecarbonoGroupTag", "ribosomaTag", "nodesObjetive", "mitocondriaTag", "infoTimerTag", "glucosaTag",
+			"atpTag", "agroLisosomaTag" };
+		public static readonly string[] Layers = { "Navigation", "Nanobots", "BadGuys", "ATP", "ATPGroup", "Glucosa", "GlucosaGroup", "Invisible",
+			"Membrana", "Membrana_ext", "Microtubulos", "Molecula", "Moleculas", "OrganelleDamaged", "Vesiculas", "CommandCenter" };
 
 		// Helpers: an object under a parent, with components.
 		internal static GameObject Obj(string name, GameObject parent = null, params Type[] components)
