@@ -37,6 +37,7 @@ namespace SelbevelPlayer
 		public Session(string scene)
 		{
 			Engine.Reset();
+			Engine.editor = scene != Program.FirstScene;
 			Scenes.Install();
 			Engine.LoadScene(scene);
 		}

@@ -18,6 +18,7 @@ namespace SelbevelPlayer
 			builders.Clear();
 			builders[Program.FirstScene] = Intro;
 			builders["main_menu_3D"] = MainMenu3D;
+			LevelScenes();
 			CinematicScenes();
 			ScoreScenes();
 			EditorScenes();
@@ -30,6 +31,7 @@ namespace SelbevelPlayer
 		}
 
 		// Each of these, in its own file, adds its scenes to the builders.
+		static partial void LevelScenes();
 		static partial void CinematicScenes();
 		static partial void ScoreScenes();
 		static partial void EditorScenes();
@@ -130,6 +132,7 @@ namespace SelbevelPlayer
 			// The options screen's parts find each other on their one object.
 			Obj("MainOptionsGO", null, typeof(MainOptions), typeof(MainVolumeOptions), typeof(MainModeScreenOptions),
 				typeof(MainLanguageOptions), typeof(MainQualityOptions), typeof(MainScreenResolutions));
+			Add<MainLevels>(Obj("MainLevelsGO"), m => m.lvlImages = Arts("lvl_preview_", 7));
 			Obj("MainManualGO", null, typeof(MainManual));
 			Obj("CreditsGO", null, typeof(Cinematic_Credits));
 			Obj("MainTopTenGO", null, typeof(MainTopTen));

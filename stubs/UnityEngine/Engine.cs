@@ -29,6 +29,7 @@ namespace UnityEngine
 		private static bool makingPrefab;
 		public static float frameStep = 0.02f;
 		public static bool quitRequested;
+		public static bool editor;
 
 		private class Invocation
 		{
@@ -43,7 +44,7 @@ namespace UnityEngine
 		{
 			objects.Clear(); behaviours.Clear(); coroutines.Clear(); invocations.Clear(); toDestroy.Clear();
 			prefabs.Clear(); errors.Clear();
-			pendingLevel = null; quitRequested = false; pendingAwake = null;
+			pendingLevel = null; quitRequested = false; pendingAwake = null; editor = false;
 			Time.Reset(); Input.Reset(); GUI.Reset(); Screen.Reset();
 			Application.loadedLevelName_ = "";
 			QualitySettings.currentLevel = QualityLevel.Good;

@@ -118,7 +118,8 @@ namespace UnityEngine
 		internal static string loadedLevelName_ = "";
 		public static string loadedLevelName { get { return loadedLevelName_; } }
 		public static int loadedLevel { get { return 0; } }
-		public static bool isEditor { get { return false; } }
+		// True when the host opened a scene directly, as the Unity editor does.
+		public static bool isEditor { get { return Engine.editor; } }
 		public static bool isPlaying { get { return true; } }
 		public static bool isLoadingLevel { get { return false; } }
 		public static int targetFrameRate { get; set; }

@@ -76,6 +76,14 @@ namespace Selbevel.Tests
 			Run("frames 5");
 		}
 
+		// From the start to a level, as the loading screen leaves it: the menus first (they load the logic files), then the level.
+		public void ToLevel(int level, int frames = 150)
+		{
+			ToMainMenu();
+			Application.LoadLevel("level_0" + level);
+			Run("frames " + frames);
+		}
+
 		public void Dispose()
 		{
 			Directory.SetCurrentDirectory(Path.GetTempPath());
