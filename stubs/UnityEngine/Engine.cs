@@ -194,11 +194,11 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			Time.Advance(frameStep);
-			foreach (MonoBehaviour b in Running()) if (!b.started) { b.started = true; StartBehaviour(b); }
-			foreach (MonoBehaviour b in Running()) if (b.started) Call(b, "Update");
+			foreach (MonoBehaviour b in Running()) if (!b.started && Runs(b)) { b.started = true; StartBehaviour(b); }
+			foreach (MonoBehaviour b in Running()) if (b.started && Runs(b)) Call(b, "Update");
 			RunInvocations();
 			RunCoroutines();
-			foreach (MonoBehaviour b in Running()) if (b.started) Call(b, "LateUpdate");
+			foreach (MonoBehaviour b in Running()) if (b.started && Runs(b)) Call(b, "LateUpdate");
 			if (GUI.HasEvent())
 			{
 				OnGUI(GUI.Layout);
@@ -206,6 +206,7 @@ namespace UnityEngine
 				OnGUI(GUI.Event);
 			}
 			OnGUI(GUI.Repaint);
+			foreach (Object t in FindObjects(typeof(GUIText), false)) GUI.AddGUIText((GUIText)t);
 			GUI.EndFrame();
 			EndOfFrame();
 		}
@@ -215,7 +216,7 @@ namespace UnityEngine
 			GUI.BeginPass(pass);
 			foreach (MonoBehaviour b in Running())
 			{
-				if (!b.started) continue;
+				if (!b.started || !Runs(b)) continue;
 				GUI.BeginBehaviour(b);
 				Call(b, "OnGUI");
 			}
@@ -232,6 +233,9 @@ namespace UnityEngine
 			}
 			catch (TargetInvocationException e) { Log(e.InnerException); }
 		}
+
+		// Still running when its turn comes: an earlier script of the frame may have turned it off.
+		private static bool Runs(MonoBehaviour b) { return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy; }
 
 		private static List<MonoBehaviour> Running()
 		{

@@ -197,6 +197,14 @@ namespace UnityEngine
 			enabled = true;
 		}
 
+		// A GUIText draws under the OnGUI controls, at its viewport position plus its pixel offset.
+		internal static void AddGUIText(GUIText t)
+		{
+			Vector3 p = t.transform.position;
+			Rect r = new Rect(p.x * Screen.width + t.pixelOffset.x, (1f - p.y) * Screen.height - t.pixelOffset.y, 0f, 0f);
+			items.Add(new GUIItem { kind = "GUIText", text = "\"" + (t.text ?? "").Replace("\n", "\\n") + "\"", rect = r, depth = int.MaxValue, order = items.Count, alpha = t.material.color.a });
+		}
+
 		internal static void EndFrame()
 		{
 			lastItems = items;
