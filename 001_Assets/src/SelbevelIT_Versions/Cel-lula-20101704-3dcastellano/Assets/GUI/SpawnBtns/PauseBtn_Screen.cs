@@ -10,7 +10,7 @@ public partial class PauseBtn : MonoBehaviour
 		newWidth = width * reasonScr;
 		newHeight = heightImg * reasonScr;
 		
-		leftImg = mainCamera.pixelWidth - newRight;
+		leftImg = mainCamera.pixelWidth - (newRight + newWidth);
 		topImg = newTop;
 		newLeftImg = leftImg;
 		newTopImg = topImg;
