@@ -30,6 +30,8 @@ namespace UnityEngine
 		public static float frameStep = 0.02f;
 		public static bool quitRequested;
 		public static bool editor;
+		// Unity's Script Execution Order (a project setting): scripts given a lower number run before the others each frame.
+		public static readonly Dictionary<Type, int> executionOrder = new Dictionary<Type, int>();
 
 		private class Invocation
 		{
@@ -239,7 +241,9 @@ namespace UnityEngine
 
 		private static List<MonoBehaviour> Running()
 		{
-			return behaviours.FindAll(b => !b.destroyed && b.enabled && b.gameObject.inScene && b.gameObject.activeInHierarchy);
+			List<MonoBehaviour> running = behaviours.FindAll(b => !b.destroyed && b.enabled && b.gameObject.inScene && b.gameObject.activeInHierarchy);
+			if (executionOrder.Count > 0) running = running.OrderBy(b => { int o; return executionOrder.TryGetValue(b.GetType(), out o) ? o : 0; }).ToList();
+			return running;
 		}
 
 		private static void EndOfFrame()

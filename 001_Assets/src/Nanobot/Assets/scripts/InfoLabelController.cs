@@ -46,6 +46,8 @@ public class InfoLabelController : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
+		StartCoroutine(CheckNanobots());
+		StartCoroutine(CheckCommandCenter());
 		StartCoroutine(CheckATP());
 		StartCoroutine(CheckGlucosa());
 		StartCoroutine(CheckHDeCarbono());
