@@ -108,9 +108,11 @@ namespace SelbevelPlayer
 			return Ended ? "quit" : "frame " + Time.frameCount + " " + Application.loadedLevelName;
 		}
 
+		// As a player does: the mouse comes over the point (one frame), then the button goes down and up.
 		private void Click(int button, Vector2 p)
 		{
 			Input.MoveMouse(p.x, p.y);
+			Frame();
 			Input.PressMouse(button);
 			Frame();
 			Input.ReleaseMouse(button);

@@ -65,9 +65,10 @@ namespace SelbevelPlayer
 			Add<CCNameOnScene>(cc);
 			Add<VisorSwitchMaterial>(cc);
 			GameObject ccPoints = Obj("commandcenter_points", cc);
-			for (int i = 1; i <= 4; i++) Obj("cc_point0" + i, ccPoints).transform.position = cc.transform.position + new Vector3(i - 2.5f, -2f, 0f);
+			for (int i = 1; i <= 4; i++)
+				Obj("cc_point0" + i, ccPoints).transform.position = cc.transform.position + Quaternion.AngleAxis(90f * i, Vector3.up) * new Vector3(1.5f, -2f, 0f);
 			GameObject ccPositions = Obj("CommandCenterPositions");
-			for (int i = 0; i < 5; i++) Obj("Position_" + i, ccPositions).transform.position = new Vector3(0f, 20f, 0f);
+			for (int i = 0; i < 5; i++) Obj("cc_position_" + i, ccPositions).transform.position = new Vector3(0f, 20f, 0f);
 
 			// The level's readiness: air nodes round the cell, tags, the command center's nodes.
 			GameObject masterLevel = Obj("MasterLevelGO", null, typeof(MasterLevel));

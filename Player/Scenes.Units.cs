@@ -75,15 +75,6 @@ namespace SelbevelPlayer
 			bone.renderer.sharedMaterial = skin.normal;
 			Solid("commandcenter_collider", cc, cc.transform.position, new Vector3(4f, 4f, 4f), "CommandCenter");
 			Obj("NB_Created_snd", cc, typeof(AudioSource)).transform.position = cc.transform.position;
-
-			// CCSetInit reads cc_position_N: the same places as the level's Position_N.
-			GameObject positions = GameObject.Find("CommandCenterPositions");
-			for (int i = 0; i < 5; i++)
-			{
-				Transform place = positions.transform.Find("Position_" + i);
-				GameObject ccPosition = Obj("cc_position_" + i, positions);
-				ccPosition.transform.position = place != null ? place.position : cc.transform.position;
-			}
 		}
 
 		// The nanobots' parent moves, recycles and counts them; the templates the maker and the level clone stand in the precache,

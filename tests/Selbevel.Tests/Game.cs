@@ -31,6 +31,7 @@ namespace Selbevel.Tests
 			Directory.SetCurrentDirectory(Folder);
 			ResetStatics();
 			Session = new Session(scene);
+			UnityEngine.Random.seed = 3;
 		}
 
 		// A new process starts with the scripts' static fields as they are declared: taken once, before any run.

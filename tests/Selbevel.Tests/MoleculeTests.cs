@@ -204,7 +204,7 @@ namespace Selbevel.Tests
 					Assert.True(Until(game, () => events.Count(e => e == "ccreceiveatp") == 2 * round));
 					Assert.True(Until(game, () => Units(2).All(g => Charge(g) == null), 20));
 					Assert.Equal(round == 1 ? 45 : 50, cc.aTPCurrentPoints);
-					if (round == 1) Assert.Contains("[btn_nb_hunter]", game.Screen());
+					if (round == 1) Assert.Contains("[btn_nb_hunter]", game.Run("frames 1") + game.Screen());
 				}
 			}
 		}
