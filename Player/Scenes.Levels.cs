@@ -145,6 +145,20 @@ namespace SelbevelPlayer
 			Off(Obj("GUIDisplayBorder", hud, typeof(BorderTriangleGUILeft), typeof(BorderTriangleGUITop), typeof(BorderTriangleGUIRight),
 				typeof(BorderTriangleGUIDown), typeof(DisplayBorderGUI)));
 			Off(Obj("GUICommonInfo", null, typeof(InfoLabelGUI), typeof(InfoDefault)));
+
+			// Panels the level's script hides (toggleirrelevantdata) and the monitor it shows (showmonitor).
+			GameObject irrelevant = Obj("GUIHAlphaToIrrelevant");
+			Add<KK_HUDObject>(irrelevant, k => { k.hudObj.normal.background = Art("panel_cell_data", 200, 120); k.leftPos = 10f; k.topPos = 150f; });
+			Add<KK_HUDObject>(irrelevant, k => { k.hudObj.normal.background = Art("panel_cc_data", 200, 120); k.bRelativeToRight = true; k.rightPos = 210f; k.topPos = 150f; });
+			Add<KK_HUDObject>(Obj("GUIHMonitor"), k =>
+			{
+				k.hudObj.normal.background = Art("monitor", 320, 240);
+				k.leftPos = 352f;
+				k.topPos = 200f;
+				k.secondsOut = 0.5f;
+				k.translateDistanceXOut = 600f;
+				k.enabled = false;
+			});
 		}
 
 		// The HUD's scripts start disabled in the scene: guicontrol enables them.
