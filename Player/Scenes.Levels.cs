@@ -22,6 +22,7 @@ namespace SelbevelPlayer
 		static partial void LevelMolecules(int level);
 		static partial void LevelMenus(int level);
 		static partial void LevelDebug(int level);
+		static partial void LevelRest(int level);
 
 		internal static GameObject Layered(GameObject go, string layer)
 		{
@@ -110,6 +111,7 @@ namespace SelbevelPlayer
 			LevelMolecules(level);
 			LevelMenus(level);
 			LevelDebug(level);
+			LevelRest(level);
 		}
 
 		// The sounds the game plays, children of one object that SoundsFXUtil reads.
