@@ -4,17 +4,14 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
+using static Selbevel.Tests.Game;
+
 namespace Selbevel.Tests
 {
 	// The viruses and bacteria (issue 7): their waves and attacks on the cell, the hunters' fight and skills, the lysosome and
 	// the sandbox buttons, played through a level's own script as the Player runs it.
 	public class EnemyTests
 	{
-		private static string Logic(string type, string input, string output, string param)
-		{
-			return "<logic><type>" + type + "</type><input>" + input + "</input><output>" + output + "</output><loop>false</loop><param>" + param + "</param></logic>";
-		}
-
 		private const string Hunters = "<type>2</type><position>0</position><averiated>false</averiated><quantity>";
 		private const string Hud = "<celllabel>true</celllabel><cellhealth>true</cellhealth><cclabel>true</cclabel><cccamera>false</cccamera>"
 			+ "<cccreategatherer>false</cccreategatherer><cccreatehunter>false</cccreatehunter><cccreateconstructor>false</cccreateconstructor>"
@@ -41,8 +38,7 @@ namespace Selbevel.Tests
 			string setup = Logic("setcommandcenter", "startlevel", "cc", "<position>0</position><maxhealth>300</maxhealth><currenthealth>150</currenthealth>")
 				+ Logic("setinitcamera", "startlevel", "camplaced", "<distancetocc>90</distancetocc>") + Logic("setcamera", "startlevel", "camon", "<enable>true</enable>")
 				+ Logic("mousecontrol", "startlevel", "mouseon", "<enable>true</enable>") + Logic("guicontrol", "startlevel", "guion", Hud);
-			Game game = new Game(prepare: folder => File.WriteAllText(Path.Combine(folder, "Logic", "logic_lvl0" + level + ".klg"),
-				"<?xml version=\"1.0\" encoding=\"ISO-8859-1\"?><selbevel>" + setup + string.Join("", logics) + "</selbevel>"));
+			Game game = new Game(prepare: LevelScript(level, setup, string.Concat(logics)));
 			game.ToLevel(level, 0);
 			for (int i = 0; i < 300 && Script() == null; i++) game.Run("frames 1");
 			Script().dLOGIC_GAME += e => events.Add(e);

@@ -77,6 +77,20 @@ namespace Selbevel.Tests
 			Run("frames 5");
 		}
 
+		// One <logic> element of a level's script (Logic/logic_lvl0N.klg).
+		public static string Logic(string type, string input, string output, string param, bool loop = false)
+		{
+			return "<logic><type>" + type + "</type><input>" + input + "</input><output>" + output + "</output><loop>" + (loop ? "true" : "false")
+				+ "</loop><param>" + param + "</param></logic>";
+		}
+
+		// A prepare callback that gives the level its own script made of these elements.
+		public static Action<string> LevelScript(int level, params string[] logics)
+		{
+			return folder => File.WriteAllText(Path.Combine(folder, "Logic", "logic_lvl0" + level + ".klg"),
+				"<?xml version=\"1.0\" encoding=\"ISO-8859-1\"?><selbevel>" + string.Concat(logics) + "</selbevel>");
+		}
+
 		// From the start to a level, as the loading screen leaves it: the menus first (they load the logic files), then the level.
 		public void ToLevel(int level, int frames = 150)
 		{

@@ -3,22 +3,17 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
+using static Selbevel.Tests.Game;
+
 namespace Selbevel.Tests
 {
 	// The rules of the level scripts (Logic/logic_lvl0N.klg, run by LogicLevel): the events they send one another.
 	public class LogicTests
 	{
-		private static string Logic(string type, string input, string output, string param, bool loop = false)
-		{
-			return "<logic><type>" + type + "</type><input>" + input + "</input><output>" + output + "</output><loop>" + (loop ? "true" : "false")
-				+ "</loop><param>" + param + "</param></logic>";
-		}
-
 		// Level 1 with the given logics, started from the menus; the events the level's script sends are recorded.
 		private static Game Level(List<string> events, params string[] logics)
 		{
-			Game game = new Game(prepare: folder => File.WriteAllText(Path.Combine(folder, "Logic", "logic_lvl01.klg"),
-				"<?xml version=\"1.0\" encoding=\"ISO-8859-1\"?><selbevel>" + string.Join("", logics) + "</selbevel>"));
+			Game game = new Game(prepare: LevelScript(1, logics));
 			game.ToLevel(1, 0);
 			for (int i = 0; i < 200 && Script() == null; i++) game.Run("frames 1");
 			Script().dLOGIC_GAME += e => events.Add(e);

@@ -7,18 +7,13 @@ using System.Xml;
 using UnityEngine;
 using Xunit;
 
+using static Selbevel.Tests.Game;
+
 namespace Selbevel.Tests
 {
 	// Pausing a level and its in-game menu; winning or losing the mission; the score screen and the records it keeps.
 	public class MissionTests
 	{
-		// A level's script made of the logic elements given, in place of the shipped one.
-		private static Action<string> Logic(int level, params string[] logics)
-		{
-			return folder => File.WriteAllText(Path.Combine(folder, "Logic", "logic_lvl0" + level + ".klg"),
-				"<?xml version=\"1.0\" encoding=\"ISO-8859-1\"?><selbevel>" + string.Concat(logics) + "</selbevel>");
-		}
-
 		private static string Element(string type, string input, string param)
 		{
 			return "<logic><type>" + type + "</type><input>" + input + "</input><output>" + type + "_done</output><loop>false</loop><param>"
@@ -66,7 +61,7 @@ namespace Selbevel.Tests
 		[Fact]
 		public void EscapePausesTheLevelWithTheMenuAndContinueResumesIt()
 		{
-			using (Game game = new Game(prepare: Logic(1, Quiet)))
+			using (Game game = new Game(prepare: LevelScript(1, Quiet)))
 			{
 				game.ToLevel(1);
 				game.Run("key Escape", "frames 2");
@@ -87,7 +82,7 @@ namespace Selbevel.Tests
 		[Fact]
 		public void PAndThePauseButtonPauseWithoutTheMenu()
 		{
-			using (Game game = new Game(prepare: Logic(1, Quiet)))
+			using (Game game = new Game(prepare: LevelScript(1, Quiet)))
 			{
 				game.ToLevel(1);
 				game.Run("key P", "frames 2");
@@ -112,7 +107,7 @@ namespace Selbevel.Tests
 		[Fact]
 		public void SoundAndVideoChangedInTheMenuAreAppliedAndSaved()
 		{
-			using (Game game = new Game(prepare: Logic(1, Quiet)))
+			using (Game game = new Game(prepare: LevelScript(1, Quiet)))
 			{
 				game.ToLevel(1);
 				game.Run("key Escape", "frames 2", "click SONIDO", "frames 2");
@@ -140,7 +135,7 @@ namespace Selbevel.Tests
 		[Fact]
 		public void TheLanguageChangedInTheMenuTurnsTheLevelsTextsAtOnceAndIsSaved()
 		{
-			using (Game game = new Game(prepare: Logic(1, Quiet)))
+			using (Game game = new Game(prepare: LevelScript(1, Quiet)))
 			{
 				game.ToLevel(1);
 				game.Run("key Escape", "frames 2", "click IDIOMA", "frames 2", "click Español", "click English", "click ACEPTAR", "frames 3");
@@ -160,7 +155,7 @@ namespace Selbevel.Tests
 		[Fact]
 		public void TheMenuRestartsTheMissionOrQuitsToTheMainMenu()
 		{
-			using (Game game = new Game(prepare: Logic(2, Quiet)))
+			using (Game game = new Game(prepare: LevelScript(2, Quiet)))
 			{
 				game.ToLevel(2);
 				game.Run("key Escape", "frames 2", "click REINICIAR", "frames 2");
@@ -180,7 +175,7 @@ namespace Selbevel.Tests
 		[Fact]
 		public void WinningLeadsToTheScoresWhereARecordIsNamedSavedAndTheNextMissionFollows()
 		{
-			using (Game game = new Game(prepare: Logic(2, Success)))
+			using (Game game = new Game(prepare: LevelScript(2, Success)))
 			{
 				game.ToLevel(2);
 				Until(game, () => game.Shows("MISIÓN CUMPLIDA"));
@@ -216,7 +211,7 @@ namespace Selbevel.Tests
 		public void TheSavedRecordShowsInTheNextStartsMissionListAndTopTen()
 		{
 			string scores = null;
-			using (Game game = new Game(prepare: Logic(3, Success)))
+			using (Game game = new Game(prepare: LevelScript(3, Success)))
 			{
 				WinToScores(game, 3);
 				Until(game, () => game.Shows("Escribe tu nombre"));
@@ -248,7 +243,7 @@ namespace Selbevel.Tests
 		[Fact]
 		public void AfterMissionSevenTheScoresLeadToTheFinalCinematicThenTheMenu()
 		{
-			using (Game game = new Game(prepare: Logic(7, Success)))
+			using (Game game = new Game(prepare: LevelScript(7, Success)))
 			{
 				WinToScores(game, 7);
 				Until(game, () => game.Shows("Escribe tu nombre"));
@@ -264,14 +259,14 @@ namespace Selbevel.Tests
 		[Fact]
 		public void TheDebugKeysWinOrLoseTheMission()
 		{
-			using (Game game = new Game(prepare: Logic(1, Quiet)))
+			using (Game game = new Game(prepare: LevelScript(1, Quiet)))
 			{
 				game.ToLevel(1);
 				game.Run("key LeftControl+LeftAlt+G", "frames 2");
 				Assert.True(game.Shows("MISIÓN CUMPLIDA"), game.Screen());
 				Assert.Equal(0f, Time.timeScale);
 			}
-			using (Game game = new Game(prepare: Logic(1, Quiet)))
+			using (Game game = new Game(prepare: LevelScript(1, Quiet)))
 			{
 				game.ToLevel(1);
 				game.Run("key LeftControl+LeftAlt+H", "frames 2");
@@ -283,7 +278,7 @@ namespace Selbevel.Tests
 		[Fact]
 		public void LosingOffersRetryAndExit()
 		{
-			Action<string> dying = Logic(4,
+			Action<string> dying = LevelScript(4,
 				Element("setcommandcenter", "startlevel", "<position>0</position><maxhealth>300</maxhealth><currenthealth>100</currenthealth>"),
 				Element("setcellhealth", "startlevel", "<maxhealth>1000</maxhealth><currenthealth>0</currenthealth>"),
 				Element("missionfail", "startlevel", "<timedelay>1</timedelay>"));
@@ -311,7 +306,7 @@ namespace Selbevel.Tests
 		[InlineData(11, false)]
 		public void NoNanobotsFailTheMissionOnlyWithTooLittleEnergy(int energy, bool fails)
 		{
-			using (Game game = new Game(prepare: Logic(5,
+			using (Game game = new Game(prepare: LevelScript(5,
 				Element("setcommandcenter", "startlevel", "<position>0</position><maxhealth>300</maxhealth><currenthealth>" + energy + "</currenthealth>"),
 				Element("missionfail", "startlevel", "<timedelay>0.5</timedelay>"))))
 			{
@@ -327,7 +322,7 @@ namespace Selbevel.Tests
 		public void AScoreUnderTheLevelsRecordIsNoRecord()
 		{
 			string rows = string.Concat(Enumerable.Range(1, 7).Select(i => "<lvl><name>Old" + i + "</name><score>" + (i == 2 ? 900000 : 0) + "</score></lvl>"));
-			using (Game game = new Game(prepare: folder => { Logic(2, Success)(folder); Write(folder, "scoreslvl.kok", rows); }))
+			using (Game game = new Game(prepare: folder => { LevelScript(2, Success)(folder); Write(folder, "scoreslvl.kok", rows); }))
 			{
 				WinToScores(game, 2);
 				game.Run("frames 200");
@@ -349,7 +344,7 @@ namespace Selbevel.Tests
 		public void ARecordTakesItsPlaceInTheLevelTableAndTheTopTen(int step, bool inTopTen)
 		{
 			string top = string.Concat(Enumerable.Range(0, 10).Select(i => "<top><name>T" + i + "</name><score>" + (step * (10 - i)) + "</score><mision>1</mision></top>"));
-			using (Game game = new Game(prepare: folder => { Logic(6, Success)(folder); Write(folder, "scorestop.kok", top); }))
+			using (Game game = new Game(prepare: folder => { LevelScript(6, Success)(folder); Write(folder, "scorestop.kok", top); }))
 			{
 				WinToScores(game, 6);
 				Until(game, () => game.Shows("Escribe tu nombre"));
@@ -376,7 +371,7 @@ namespace Selbevel.Tests
 		[Fact]
 		public void TheFirstMissionScoresOnlyItsTime()
 		{
-			using (Game game = new Game(prepare: Logic(1, Success)))
+			using (Game game = new Game(prepare: LevelScript(1, Success)))
 			{
 				WinToScores(game, 1);
 				game.Run("frames 160");
@@ -393,7 +388,7 @@ namespace Selbevel.Tests
 		{
 			using (Game game = new Game(prepare: folder =>
 			{
-				Logic(2, Success)(folder);
+				LevelScript(2, Success)(folder);
 				File.WriteAllText(Path.Combine(folder, "Logic", "plugins.klg"), "<plugins><facebook><activated>True</activated></facebook></plugins>");
 			}))
 			{
@@ -413,7 +408,7 @@ namespace Selbevel.Tests
 				Assert.Equal("CALL_VALIDATION_KEY_PLACEHOLDER", Decrypt(values[2]));
 				Assert.Contains("Label \"--\"", game.Screen());
 			}
-			using (Game game = new Game(prepare: Logic(2, Success)))
+			using (Game game = new Game(prepare: LevelScript(2, Success)))
 			{
 				WinToScores(game, 2);
 				game.Run("frames 60");

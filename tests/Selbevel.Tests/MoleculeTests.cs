@@ -6,6 +6,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
+using static Selbevel.Tests.Game;
+
 namespace Selbevel.Tests
 {
 	// What the gatherers and constructors do (issue 8): glucose into ATP at a sick mitochondrion, ATP to the command center, a
@@ -16,8 +18,7 @@ namespace Selbevel.Tests
 		// edge it turns the camera) and the game runs ten times faster with the debug key (keypad +), as a tester plays it.
 		private static Game Play(int level, List<string> events, string logic = null)
 		{
-			Game game = new Game(prepare: logic == null ? (Action<string>)null : folder => File.WriteAllText(Path.Combine(folder, "Logic", "logic_lvl0" + level + ".klg"),
-				"<?xml version=\"1.0\" encoding=\"utf-8\"?><selbevel>" + logic + "</selbevel>"));
+			Game game = new Game(prepare: logic == null ? null : LevelScript(level, logic));
 			game.ToLevel(level, 0);
 			game.Run("mouse 512 384");
 			LogicLevel script = null;
@@ -31,11 +32,6 @@ namespace Selbevel.Tests
 			game.Run("frames 100");
 			for (int i = 1; i < 10; i++) game.Run("key KeypadPlus");
 			return game;
-		}
-
-		private static string Logic(string type, string input, string output, string param)
-		{
-			return "<logic><type>" + type + "</type><input>" + input + "</input><output>" + output + "</output><loop>false</loop><param>" + param + "</param></logic>";
 		}
 
 		// Where a point of the cell is on the screen (top-left origin, as the Player's commands take it).

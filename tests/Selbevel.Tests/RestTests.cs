@@ -4,17 +4,14 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
+using static Selbevel.Tests.Game;
+
 namespace Selbevel.Tests
 {
 	// Issue 10: the level's parts no other area placed, where the player sees them: the fade from black, the info label on the
 	// cell's and the command center's energy, the arrow over the cell's energy, the viruses' own ways, the alcohol's particles.
 	public class RestTests
 	{
-		private static string Logic(string type, string input, string output, string param)
-		{
-			return "<logic><type>" + type + "</type><input>" + input + "</input><output>" + output + "</output><loop>false</loop><param>" + param + "</param></logic>";
-		}
-
 		// The HUD with the cell's label and the info label on.
 		private static readonly string Hud = string.Concat(new[] { "celllabel", "cellhealth", "cclabel", "cccamera", "cccreategatherer", "cccreatehunter",
 			"cccreateconstructor", "ccrecycle", "cchealth", "visornormal", "visorenergy", "visormolecule", "cameraborder", "camerabtns", "timer",
@@ -23,8 +20,7 @@ namespace Selbevel.Tests
 		// A level whose script runs the given logics, started from the menus, until the script is running.
 		private static Game Level(int level, params string[] logics)
 		{
-			Game game = new Game(prepare: folder => File.WriteAllText(Path.Combine(folder, "Logic", "logic_lvl0" + level + ".klg"),
-				"<?xml version=\"1.0\" encoding=\"ISO-8859-1\"?><selbevel>" + string.Join("", logics) + "</selbevel>"));
+			Game game = new Game(prepare: LevelScript(level, logics));
 			game.ToLevel(level, 0);
 			Until(game, () => Script() != null, 300);
 			game.Run("mouse 512 384", "frames 5");
