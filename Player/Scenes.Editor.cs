@@ -22,10 +22,13 @@ namespace SelbevelPlayer
 			Add<LoadRoad>(Obj("LoadRoadGO", root)).enabled = false;
 			GameObject setObjetives = Obj("SetObjetivesGO", root, typeof(GUIText), typeof(ShowObjetives));
 			Add<SetObjetives>(setObjetives).enabled = false;
+			// The keys the editor's help lists: F1 the frame rate, F5 rewinds what the mouse is on; the animations held still.
+			Obj("DebugTools", null, typeof(StatsFPS), typeof(AnimationRewind), typeof(StopAnimations));
 
 			// The cell: two membrane plates side by side (z from -0.5 to 0.5) and the nucleus in front of them, above the centre.
 			GameObject cell = Obj("Cell");
 			GameObject membrana = Obj("Membrana", cell);
+			Clips(Add<Animation>(membrana), "idle", "mitosis1", "mitosis2", "mitosis3");
 			CellPart("M01", membrana, typeof(BoxCollider), new Vector3(-10f, 0f, 0f), new Vector3(20f, 20f, 1f), "Membrana");
 			CellPart("M02", membrana, typeof(BoxCollider), new Vector3(10f, 0f, 0f), new Vector3(20f, 20f, 1f), "Membrana");
 			CellPart("Nucleo", cell, typeof(SphereCollider), new Vector3(0f, 6f, -1f), new Vector3(3f, 3f, 3f), "Default");

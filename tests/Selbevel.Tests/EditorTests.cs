@@ -190,5 +190,29 @@ namespace Selbevel.Tests
 				Assert.Equal(new[] { "0", "1" }, Texts(Xml(game, "road1.xml"), "//point/nodeId"));
 			}
 		}
+
+		// The keys the editor's help lists: F1 the frame rate, F5 rewinds the animation of the part under the mouse, which the
+		// editor holds still from the start.
+		[Fact]
+		public void F1ShowsTheFrameRateAndF5RewindsTheAnimationUnderTheMouse()
+		{
+			using (Game game = new Game("road_editor"))
+			{
+				game.Run("frames 2");
+				Animation membrane = GameObject.Find("Cell/Membrana").animation;
+				Assert.False(membrane.enabled);
+				game.Run("key F1", "frames 30");
+				Assert.True(game.Shows("50.00 fps"), game.Screen());
+				game.Run("key F1", "frames 1");
+				Assert.False(game.Shows("50.00 fps"));
+
+				membrane.Play("idle");
+				game.Run("mouse 400 500", "frames 20");
+				Assert.True(membrane["idle"].time > 0.3f);
+				game.Run("key F5");
+				Assert.Equal(0f, membrane["idle"].time);
+				Assert.Empty(Engine.errors);
+			}
+		}
 	}
 }
