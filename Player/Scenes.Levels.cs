@@ -92,9 +92,10 @@ namespace SelbevelPlayer
 			AllFonts();
 			LanguageController();
 			Add<SoundsFXUtil>(SoundFx());
+			// MouseOnGUI before the mouse's scripts, so a press on a HUD button reads the flags of the frame the mouse rested on it.
+			Obj("GUI", null, typeof(MouseOnGUI));
 			Obj("MouseControl", null, typeof(OnMouse), typeof(Selection));
 			Obj("CommonInfoController", null, typeof(InfoLabelController));
-			Obj("GUI", null, typeof(MouseOnGUI));
 			Add<AppearInitNanobots>(Obj("Nanobots"));
 			foreach (string group in new[] { "Nanobots_1", "Nanobots_2", "Nanobots_3" }) Obj(group, GameObject.Find("Nanobots"));
 

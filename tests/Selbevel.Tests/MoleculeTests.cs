@@ -247,7 +247,8 @@ namespace Selbevel.Tests
 				game.Run("frames 100");
 				Assert.DoesNotContain("recogimolecula", events);
 
-				game.Run("click btn_visor_molecules");
+				// The visor's button keeps the gatherers selected; a click on the cell away from them lets them go.
+				game.Run("click btn_visor_molecules", "click 900 150");
 				GameObject gatherer = SelectOne(game, 2);
 				Fetch(game, events, gatherer, "lipidoGroupTag", organelle);
 				Assert.True(Until(game, () => slots.Find("lipido_to_repair").childCount == 1));

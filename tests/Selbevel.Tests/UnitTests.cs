@@ -65,13 +65,12 @@ namespace Selbevel.Tests
 
 		private static string At(Vector2 p) { return p.x.ToString("0.#", System.Globalization.CultureInfo.InvariantCulture) + " " + p.y.ToString("0.#", System.Globalization.CultureInfo.InvariantCulture); }
 
-		// The mouse rests on a HUD button a moment before the click, as a player's would.
+		// The Player's click on a HUD button, as the README gives it.
 		private static void Press(Game game, string art)
 		{
 			GUIItem button = game.Session.Find("[" + art + "]");
 			Assert.True(button != null, art + " not on screen:\n" + game.Screen());
-			string at = At(button.rect.center);
-			game.Run("mouse " + at, "frames 2", "click " + at, "frames 1");
+			game.Run("click " + At(button.rect.center), "frames 1");
 		}
 
 		// What the level's script hears from now on.
@@ -445,14 +444,20 @@ namespace Selbevel.Tests
 				Assert.True(game.Shows("CENTRO DE COMANDO"), game.Screen());
 				Assert.True(game.Shows("[btn_visor_energy_off]") && game.Shows("[btn_visor_molecules_off]"));
 				Assert.Equal(2, GameObject.FindGameObjectsWithTag("arrow3DTag").Length);
-				Until(game, () => game.Shows("- Selecciona un nanobot"), 600);
+				Until(game, () => game.Shows("Haz clic en un nanobot para seleccionarlo"), 600);
 				Assert.True(game.Shows("Tus primeros nanobots"));
+				Assert.True(game.Shows("- Selecciona un nanobot"));
 
 				game.Run("key Alpha1", "frames 5");
 				Assert.True(game.Shows("- Nanobot seleccionado"), game.Screen());
 				Assert.Empty(GameObject.FindGameObjectsWithTag("arrow3DTag"));
 				game.Run("rclick " + At(OnScreen(new Vector3(20f, -39.5f, -10f))), "frames 5");
 				Assert.True(game.Shows("- Nanobots en movimiento"), game.Screen());
+				// A move order given before its hint came: the hint goes by itself and the tutorial goes on.
+				Until(game, () => game.Shows("Crea dos recolectores con su botón"), 200);
+				Assert.False(game.Shows("Ahora haz clic derecho"));
+				Assert.DoesNotContain("help_nb_move", game.Screen());
+				Assert.Contains("[btn_nb_gatherer_blink]", game.Screen());
 				Press(game, "btn_nb_gatherer");
 				game.Run("frames 55");
 				Press(game, "btn_nb_gatherer");
