@@ -178,6 +178,7 @@ public class SubmitScore_PopUp : MonoBehaviour
 		if(Input.GetKeyDown(KeyCode.Return))
 		{
 			enterPressed = true;
+			saved = saved || facebookCancel_Counter;
 			StartCoroutine(ReturnScreenSettings());
 		}
 		

@@ -407,6 +407,9 @@ namespace Selbevel.Tests
 				Assert.Equal("2", Decrypt(values[1]));
 				Assert.Equal("CALL_VALIDATION_KEY_PLACEHOLDER", Decrypt(values[2]));
 				Assert.Contains("Label \"--\"", game.Screen());
+				// Return after the Facebook button still leads on to the next mission.
+				game.Run("click Escribe tu nombre", "type Ana", "key Return");
+				Until(game, () => Application.loadedLevelName == "level_03_cinematic", 300);
 			}
 			using (Game game = new Game(prepare: LevelScript(2, Success)))
 			{
