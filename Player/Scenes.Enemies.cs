@@ -158,7 +158,8 @@ namespace SelbevelPlayer
 		}
 
 		// The bacteria: their parents under BacteriasGO (which the clean button empties), the six loops they fly inside the cell,
-		// the three ways in through the membrane with the ball each wears while it comes in, and the template the logic clones.
+		// the three ways in through the membrane with the ball each wears while it comes in (no collider of its own: the mouse's
+		// ray goes through it to the bacterium), and the template the logic clones.
 		private static void Bacteria()
 		{
 			GameObject bacteriasGO = Obj("BacteriasGO");
@@ -183,8 +184,7 @@ namespace SelbevelPlayer
 				Flyer(init, d * 80f, eWrapMode.ONCE).name = "bac_reference_init";
 				GameObject ball = Obj("bacteria_ball_" + i, Obj("BacteriaBalls_" + i, loops));
 				Clips(Add<Animation>(ball), "transition");
-				GameObject ballRenderer = Obj("Bacteria_ball", ball, typeof(MeshRenderer), typeof(VisorSwitchMaterial), typeof(BACBallMouseFunc));
-				Add<SphereCollider>(ballRenderer, c => c.radius = 2.5f);
+				Obj("Bacteria_ball", ball, typeof(MeshRenderer), typeof(VisorSwitchMaterial), typeof(BACBallMouseFunc));
 				ball.transform.position = d * 30f;
 				Obj("Bac_" + i + "_point", loops).transform.position = d * 95f + Vector3.up * 15f;
 			}

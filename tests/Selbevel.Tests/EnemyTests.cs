@@ -24,10 +24,10 @@ namespace Selbevel.Tests
 				+ "</mindelayappear><maxdelayappear>" + delay + "</maxdelayappear><pathduration>" + duration + "</pathduration><lifepoints>" + life + "</lifepoints>");
 		}
 
-		// A bacterium flying its loop inside the cell; a long loop keeps it nearly still.
-		private static string Bacterium(int way, int life, float loop = 10000f)
+		// A bacterium flying its loop inside the cell (or first coming in, in its ball); a long loop keeps it nearly still.
+		private static string Bacterium(int way, int life, float loop = 10000f, bool outOfCell = false)
 		{
-			return Logic("setbacteria", "startlevel", "bacteria", "<outofcell>false</outofcell><wayloopnum>" + way + "</wayloopnum><loopduration>" + loop
+			return Logic("setbacteria", "startlevel", "bacteria", "<outofcell>" + (outOfCell ? "true" : "false") + "</outofcell><wayloopnum>" + way + "</wayloopnum><loopduration>" + loop
 				+ "</loopduration><lifepoints>" + life + "</lifepoints>");
 		}
 
@@ -115,6 +115,25 @@ namespace Selbevel.Tests
 			}
 		}
 
+		// Mission 7's three bars, each named for what it shows: the reticulum, the toxin resistance, the DNA.
+		[Fact]
+		public void MissionSevensBarsCarryTheirOwnNames()
+		{
+			List<string> events = new List<string>();
+			using (Game game = Fight(events, 7, Logic("timer", "guion", "hudready", "<time>0.5</time>"), Logic("sethealthbar", "hudready", "bar", "<type>7</type>")))
+			{
+				Health().reticuleIntegrityCurrentPoints = 500;
+				Health().adnIntegrityCurrentPoints = 250;
+				game.Run("frames 60");
+				string screen = game.Screen();
+				Assert.Contains("DrawTexture [missionBar7a] (610, 600, 89, 11)", screen);
+				Assert.Contains("Label \"INTEGRIDAD DEL RETÍCULO\" (610, 599, 178, 11)", screen);
+				Assert.Contains("Label \"RESISTENCIA A TOXINAS\" (610, 617, 178, 11)", screen);
+				Assert.Contains("DrawTexture [missionBar7c] (610, 636, 44.5, 11)", screen);
+				Assert.Contains("Label \"INTEGRIDAD DEL ADN\" (610, 635, 178, 11)", screen);
+			}
+		}
+
 		[Fact]
 		public void EachVirusThatReachesTheCoreTakes15AndTheLastHealthFailsTheMission()
 		{
@@ -189,14 +208,24 @@ namespace Selbevel.Tests
 			}
 		}
 
-		[Fact]
-		public void ARightClickOnABacteriumSendsTheSelectedHuntersToKillIt()
+		// Also a bacterium that came in wearing its ball: the mouse points at the bacterium inside.
+		[Theory]
+		[InlineData(false)]
+		[InlineData(true)]
+		public void ARightClickOnABacteriumSendsTheSelectedHuntersToKillIt(bool inBall)
 		{
 			List<string> events = new List<string>();
-			using (Game game = Fight(events, 5, Logic("setnanobot", "startlevel", "hunters", Hunters + "3</quantity>"), Bacterium(1, 40)))
+			using (Game game = Fight(events, 5, Logic("setnanobot", "startlevel", "hunters", Hunters + "3</quantity>"), Bacterium(1, 40, outOfCell: inBall)))
 			{
 				game.Run("frames 60");
 				GameObject bacterium = Assert.Single(BadGuys());
+				if (inBall)
+				{
+					// In through the membrane, then on to where its loop starts, still in its ball.
+					Until(game, () => bacterium.transform.Find("bacteria_ball") != null, 600);
+					game.Run("frames 400");
+					Assert.NotNull(bacterium.transform.Find("bacteria_ball"));
+				}
 				Assert.All(Nanobots(), n => Assert.True(Vector3.Distance(n.transform.position, bacterium.transform.position) > 20f));
 				game.Run("key Alpha2", "mouse " + OnScreen(bacterium.transform.position));
 				Assert.Contains("DrawTexture [gizmo_bacteria_onmouse]", game.Screen());
