@@ -109,8 +109,8 @@ namespace Selbevel.Tests
 				// 10 ATP left: the buttons turn grey and a click on one makes nothing.
 				Assert.True(game.Shows("[btn_nb_hunter_off]"), game.Screen());
 				Assert.True(game.Shows("[btn_nb_gatherer_off]"));
-				string off = At(game.Session.Find("[btn_nb_hunter_off]").rect.center);
-				game.Run("mouse " + off, "frames 2", "click " + off, "frames 60");
+				Press(game, "btn_nb_hunter_off");
+				game.Run("frames 60");
 				Assert.Single(Family(3));
 				Assert.Equal(10, CC().aTPCurrentPoints);
 				Assert.Empty(Engine.errors);
