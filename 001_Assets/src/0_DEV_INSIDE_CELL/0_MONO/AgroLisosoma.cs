@@ -50,7 +50,7 @@ public class AgroLisosoma : MonoBehaviour
 
 				GameObject soundContainer3dSounds = UnityEngine.Object.Instantiate (Resources.Load ("cell/3dsoundsLisosoma")) as GameObject;
 				soundContainer3dSounds.transform.parent = gameObject.transform;
-				soundContainer3dSounds.transform.localPosition = gameObject.transform.position;
+				soundContainer3dSounds.transform.localPosition = Vector3.zero;
 
 				snd_nbDied = soundContainer3dSounds.transform.FindChild ("NB_died_snd").gameObject;
 				snd_nbUnderAttck = soundContainer3dSounds.transform.FindChild ("NB_underattack_snd").gameObject;
