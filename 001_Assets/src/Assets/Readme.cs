@@ -184,7 +184,9 @@ public class CreateGraphs : MonoBehaviour {
 			zNText = graphXML.CreateTextNode(zN.InnerText.ToString(System.Globalization.CultureInfo.InvariantCulture)) ;
 			zNElement.AppendChild(zNText) ;
 
-			if(i-1 == 0){																			// el 1er punto de la ruta
+			if(navPoints == 1){
+				// ruta de un solo punto ; no hay conexiones propias
+			}else if(i-1 == 0){																			// el 1er punto de la ruta
 				// hay 1 conexion ; le sigue
 				int j = i+1 ;
 				nodeId = roadsXMLtoGraphs.SelectSingleNode("selbevel/navigation/road[" + road + "]/point[" + j + "]/nodeId");
@@ -362,6 +364,6 @@ public class CreateGraphs : MonoBehaviour {
 
 		float a = Vector3.Distance(vector1,vector2);
 		a.ToString();
-		return Vector3.Distance(vector1,vector2).ToString();
+		return Vector3.Distance(vector1,vector2).ToString(System.Globalization.CultureInfo.InvariantCulture);
 	}
 }
