@@ -293,6 +293,11 @@ namespace Selbevel.Tests
 				Assert.Equal(0f, lipidLayer.GetFloat("_Cutoff"));
 				Assert.False(health.restored);
 				Assert.False(GameObject.Find("rugoso1_03").renderer.enabled);
+				// The layer's points are given once: with the cell weakened, a change of visor does not give them again.
+				HealthProperties cell = GameObject.Find("HealthGO").GetComponent<HealthProperties>();
+				cell.healthCurrentPoints = 500;
+				game.Run("click btn_visor_energy", "frames 2", "click btn_visor_molecules", "frames 2");
+				Assert.InRange(cell.healthCurrentPoints, 490, 500);
 				Assert.True(Until(game, () => events.Contains("agujeroreparado")));
 				Assert.Null(GameObject.FindGameObjectWithTag("organelleDamagedTag"));
 				Assert.True(GameObject.Find("rugoso1_03").renderer.enabled);

@@ -16,6 +16,8 @@ public class OrganelleHealthBicapa : MonoBehaviour {
 
 	private int pointsRestored = 500;
 	private int partialpointsRestored = 200;
+	private bool lipPointsAwarded;
+	private bool proPointsAwarded;
 	private GameObject capa_Normal;
 	private GameObject capa_Energy;
 	private GameObject capa_lip;
@@ -68,7 +70,10 @@ public class OrganelleHealthBicapa : MonoBehaviour {
 			organelleLayerNormal.health_lip_PercentRestored = 1;
 			organelleLayerEnergy.health_lip_PercentRestored = 1;
 			organelleLayer_lip.healthPercentRestored = 1;
-			healthProperties.healthCurrentPoints += partialpointsRestored;
+			if (!lipPointsAwarded) {
+				healthProperties.healthCurrentPoints += partialpointsRestored;
+				lipPointsAwarded = true;
+			}
 		}
 
 		if (materia_pro_Restored < materia_pro_H_slots) {
@@ -79,7 +84,10 @@ public class OrganelleHealthBicapa : MonoBehaviour {
 			organelleLayerNormal.health_pro_PercentRestored = 1;
 			organelleLayerEnergy.health_pro_PercentRestored = 1;
 			organelleLayer_pro.healthPercentRestored = 1;
-			healthProperties.healthCurrentPoints += partialpointsRestored;
+			if (!proPointsAwarded) {
+				healthProperties.healthCurrentPoints += partialpointsRestored;
+				proPointsAwarded = true;
+			}
 		}
 
 		
