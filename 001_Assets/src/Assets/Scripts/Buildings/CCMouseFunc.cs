@@ -100,7 +100,7 @@ public class CCMouseFunc : MonoBehaviour {
 			rendererGO.renderer.material = currentMatMouse;
 	    } else if ( onMouse != ccOnMouse.commandCenterOnMouse && !ccOnMouse.commandCenterOnMouse) {
 	        onMouse = false;
-			rendererGO.renderer.material = currentMatNoMouse;
+			rendererGO.renderer.material = ccSelection.commandCenterSelected ? currentMatMouse : currentMatNoMouse;
 	    }
 	    
 	    if (selected != ccSelection.commandCenterSelected && ccSelection.commandCenterSelected && !ccOnMouse.commandCenterOnMouse) {
