@@ -47,6 +47,17 @@ public class CCNameOnScene : MonoBehaviour {
 		nameStyle.alignment = TextAnchor.MiddleCenter;
 	}
 	
+	void Update () {
+		CheckLanguage();
+		ChangeFonts();
+		
+		screenPosition = mainCamera.WorldToScreenPoint( transform.position );
+		newnameLeft = screenPosition.x - nameWidth / 2;
+		newnameTop = mainCamera.pixelHeight - screenPosition.y - yOffSet;
+		namePositionRect = new Rect( newnameLeft, newnameTop, nameWidth, nameHeight );
+		initializedVars = true;
+	}
+	
 	void OnGUI () {
 	    
 		if (!initializedVars)
@@ -86,6 +97,7 @@ public class CCNameOnScene : MonoBehaviour {
 			screenChanged = true;
 		}
 		lastScreenSize = mainCamera.pixelHeight;
+		screenHeight = mainCamera.pixelHeight;
 		
 		if ( !screenChanged)
 			return;
