@@ -27,6 +27,12 @@ public class ArrowBtnGathGUIH : MonoBehaviour {
 		StartCoroutine(Blink());
 	}
 	
+	void Update () {
+		reasonScr = mainCamera.pixelHeight/GUIBaseResolution.HEIGHT;
+		relatedRect = createNBGatherer.buttonRect;
+		theRect = new Rect(relatedRect.xMin - 5*reasonScr, relatedRect.yMin - sizeAspect*gizmoSelect.height*reasonScr, sizeAspect*gizmoSelect.width*reasonScr, sizeAspect*gizmoSelect.height*reasonScr);
+	}
+	
 	
 	void OnGUI() {
 		
