@@ -273,7 +273,7 @@ public partial class MenuVideoInGame:MonoBehaviour {
 		
 		MenuVideoInGame_ResFunction qRes = gameObject.GetComponent(typeof(MenuVideoInGame_ResFunction)) as MenuVideoInGame_ResFunction;
 		
-		Screen.SetResolution(qRes.resolutionToApply.width, qRes.resolutionToApply.height, Screen.fullScreen);
+		Screen.SetResolution(qRes.resolutionToApply.width, qRes.resolutionToApply.height, mode.modeFullScreen || (! mode.modeWindowScreen && Screen.fullScreen));
 	}
 	
 	void SaveOptions(){
