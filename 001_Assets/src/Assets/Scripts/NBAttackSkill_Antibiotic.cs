@@ -86,9 +86,11 @@ public class NBAttackSkill_Antibiotic : MonoBehaviour {
 			
 			if (nbAttack.myCurrentEnemie != null) {
 				target = nbAttack.myCurrentEnemie;
+				bgProperties = target.GetComponent(typeof(BGProperties)) as BGProperties;
 				StartCoroutine(MoveSkillModel(target));
 			} else if (nbAttack.myCurrentEnemie == null) {
 				skillSound.audio.Stop();
+				yield break;
 			}
 			
 			while(!skillModelImpact) {
