@@ -130,13 +130,16 @@ public class SecurityVertex : MonoBehaviour
 				}
 			}
 			
-			CC_node.connects.Add(connect);
-			CC_node.haveDinamicConn = true;
+			if (minDistance < Mathf.Infinity)
+			{
+				CC_node.connects.Add(connect);
+				CC_node.haveDinamicConn = true;
+			}
 			
 			
 			foreach (AirNode allAirNodes in masterLevel.allAirNodes)
 			{
-				if (allAirNodes.id == connect.idConn)
+				if (minDistance < Mathf.Infinity && allAirNodes.id == connect.idConn)
 				{
 					connect2 = new AirNodeConn();
 					connect2.distance = minDistance;
