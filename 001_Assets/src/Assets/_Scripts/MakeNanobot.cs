@@ -164,7 +164,7 @@ public class MakeNanobot : MonoBehaviour {
 				break;
 		}
 		nanobot_.tag = "nanobotTag";
-		prop.initCellPositionName = gameObject.name;
+		(nanobot_.GetComponent(typeof(NBProperties)) as NBProperties).initCellPositionName = gameObject.name;
 
 		GameObjectsUtils.SetGOAndChildrensToLayer(LayerMask.NameToLayer("Nanobots"),nanobot_);
 
