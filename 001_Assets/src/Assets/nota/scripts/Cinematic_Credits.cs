@@ -713,7 +713,7 @@ using System.IO;
 
 					// CONTENIDO DE LA TOTALIDAD DE LOS ARREGLOS
 
-							for(int pirulin = 0 ; pirulin<titleArray.Count ; pirulin+=1)
+							for(int pirulin = 0 ; pirulin<titleArray.Count && pirulin<title.Length ; pirulin+=1)
 							{
 								if( titleArray[pirulin].ToString() != title[pirulin] )
 								{
@@ -722,7 +722,7 @@ using System.IO;
 							}
 
 
-							for(int pirulin = 0 ; pirulin<subTitleArray.Count ; pirulin+=1)
+							for(int pirulin = 0 ; pirulin<subTitleArray.Count && pirulin<subTitle.Length ; pirulin+=1)
 							{
 								if( subTitleArray[pirulin].ToString() != subTitle[pirulin] )
 								{
@@ -731,7 +731,7 @@ using System.IO;
 							}
 
 
-							for(int pirulin = 0 ; pirulin<textArray.Count ; pirulin+=1)
+							for(int pirulin = 0 ; pirulin<textArray.Count && pirulin<text.Length ; pirulin+=1)
 							{
 								if( textArray[pirulin].ToString() != text[pirulin] )
 								{
