@@ -29,7 +29,7 @@ public class GL_BlinkArrowButton : GameLogic
 		{
 			SetBlink();
 			
-			active_gl = true;
+			active_gl = !loop;
 
 			//Enviar un evento
 			if( (output != "") && (output != " ") && (output != "  "))
