@@ -114,6 +114,8 @@ public class NBAttackSkill_Antiviral : MonoBehaviour
             else if (nbAttack.myCurrentEnemie == null)
             {
                 skillSound.audio.Stop();
+                nbAttack.onSkillAttack = false;
+                yield break;
             }
             // If the Skill Model collide with the enemy and with the another aereaSkill enemies this part of the code deals damage
 			
@@ -135,6 +137,7 @@ public class NBAttackSkill_Antiviral : MonoBehaviour
                 // Damage for the enemy that collides with the skill model separately from the others
                 if (enemy != null && otherEnemies[i] != null && otherEnemies[i] == enemy)
                 {
+                    bgProperties_Enemy = enemy.GetComponent(typeof(BGProperties)) as BGProperties;
                     if (otherEnemies[i] != null && bgProperties_Enemy.familyIndex == 1)
                     {
                         damageSkill = Random.Range(20, 50);
