@@ -29,6 +29,7 @@ public class GL_Quest_EliminateVirus : GameLogic
 		yield return new WaitForSeconds(5);
 		
 		GameObject virusChild = GameObject.Find("Viruses_1");
+		triggerAllVirusEliminated = false;
 		
 		while(!triggerAllVirusEliminated)
 		{
