@@ -37,6 +37,7 @@ public class GL_Quest_ToCommandCenter : GameLogic
 			
 			for(int i = 0;i < nanobotsInScene.Length;i++)
 			{
+				if(nanobotsInScene[i] == null) continue;
 				float distance = Vector3.Distance(commandCenter.transform.position, nanobotsInScene[i].transform.position);
 				
 				if(distance > radiusCollider)
@@ -65,6 +66,7 @@ public class GL_Quest_ToCommandCenter : GameLogic
 		if(this.loop)
 		{
 			active_gl = false;
+			trigerAllNBOnCC = false;
 		}
 	}
 	
