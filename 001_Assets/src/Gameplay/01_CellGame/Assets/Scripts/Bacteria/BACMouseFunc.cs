@@ -83,8 +83,8 @@ public class BACMouseFunc : MonoBehaviour {
 				//cuando sale de encima y no se había desactivado el mouse exit para cambiar a su material correspondiente...
 			} else if( onMouse != bgOnMouse.bgOnMouse && !bgOnMouse.bgOnMouse ){
 				onMouse = false;
-				//CAMBIO A MATERIAL INICIAL
-				renderer.material = currentMatNoMouse;
+				//CAMBIO A MATERIAL INICIAL (O DE SELECCIONADA SI LO ESTÁ)
+				renderer.material = bgSelection.bgSelected ? currentMatMouse : currentMatNoMouse;
 			}//end  if.
 			
 			
