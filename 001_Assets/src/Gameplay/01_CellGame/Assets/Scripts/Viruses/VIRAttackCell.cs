@@ -5,7 +5,7 @@ public class VIRAttackCell : MonoBehaviour {
 	public bool imAttackNow;
 	
 	private HealthProperties healthProperties;
-	private int damage;
+	private int damage = 15;
 	
 	// Use this for initialization
 	void Start () {
