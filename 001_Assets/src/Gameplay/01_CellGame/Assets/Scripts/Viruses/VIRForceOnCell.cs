@@ -26,7 +26,7 @@ public class VIRForceOnCell : MonoBehaviour {
 	void Update () {
 		
 		if( forceMoveInTheCell ){
-			transform.Translate( ( Vector3.zero-transform.position ).normalized*Time.deltaTime );	
+			transform.Translate( ( Vector3.zero-transform.position ).normalized*Time.deltaTime, Space.World );	
 		}
 	}//end void Update ().
 	
