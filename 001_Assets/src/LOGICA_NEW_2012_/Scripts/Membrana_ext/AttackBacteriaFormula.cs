@@ -6,7 +6,7 @@ public class AttackBacteriaFormula : MonoBehaviour {
 	private GameObject[] bacteriasUnderAttack;
 	private int totalBacteriasUnderAttack;
 	
-	private int damage;
+	private int damage = 3;
 	
 	void Start(){
 		
