@@ -37,6 +37,7 @@ public class GL_Loop : GameLogic {
 	
 	IEnumerator Loop(){
 		float time = delay;	
+		int repeatsStart = repeats;
 		if (repeats == -1){
 			repeats = 1000;
 		}
@@ -54,6 +55,7 @@ public class GL_Loop : GameLogic {
 		}
 		
 		onLoop = false;
+		repeats = repeatsStart;
 				
 		if(output != "" || output != " " || output != "  "){
 			logicLevel.dLOGIC_GAME(output);
