@@ -16,6 +16,9 @@ public class OrganelleHealthTricapa : MonoBehaviour {
 	
 	private int pointsRestored = 500;
 	private int partialpointsRestored = 200;
+	private bool hdcPartialGranted = false;
+	private bool lipPartialGranted = false;
+	private bool proPartialGranted = false;
 	
 	private GameObject capa_Normal;
 	private GameObject capa_Energy;
@@ -70,7 +73,10 @@ public class OrganelleHealthTricapa : MonoBehaviour {
 			organelleLayerNormal.health_hdc_PercentRestored = 1f;
 			organelleLayerEnergy.health_hdc_PercentRestored = 1f;
 			organelleLayer_hdc.healthPercentRestored = 1f;
-			healthProperties.healthCurrentPoints += partialpointsRestored;
+			if(!hdcPartialGranted){
+				healthProperties.healthCurrentPoints += partialpointsRestored;
+				hdcPartialGranted = true;
+			}
 		}
 		
 		if(materia_lip_Restored < materia_lip_H_slots){			
@@ -81,7 +87,10 @@ public class OrganelleHealthTricapa : MonoBehaviour {
 			organelleLayerNormal.health_lip_PercentRestored = 1f;
 			organelleLayerEnergy.health_lip_PercentRestored = 1f;
 			organelleLayer_lip.healthPercentRestored = 1f;
-			healthProperties.healthCurrentPoints += partialpointsRestored;
+			if(!lipPartialGranted){
+				healthProperties.healthCurrentPoints += partialpointsRestored;
+				lipPartialGranted = true;
+			}
 		}
 		
 		if(materia_pro_Restored < materia_pro_H_slots){			
@@ -92,7 +101,10 @@ public class OrganelleHealthTricapa : MonoBehaviour {
 			organelleLayerNormal.health_pro_PercentRestored = 1f;
 			organelleLayerEnergy.health_pro_PercentRestored = 1f;
 			organelleLayer_pro.healthPercentRestored = 1f;
-			healthProperties.healthCurrentPoints += partialpointsRestored;
+			if(!proPartialGranted){
+				healthProperties.healthCurrentPoints += partialpointsRestored;
+				proPartialGranted = true;
+			}
 		}
 		
 		
@@ -133,7 +145,7 @@ public class OrganelleHealthTricapa : MonoBehaviour {
 	
 	private void CheckIfRestored(){
 		
-		if(materia_hdc_Restored == materia_hdc_H_slots && materia_lip_Restored == materia_lip_H_slots && materia_pro_Restored == materia_pro_H_slots){
+		if(!restored && materia_hdc_Restored == materia_hdc_H_slots && materia_lip_Restored == materia_lip_H_slots && materia_pro_Restored == materia_pro_H_slots){
 			healthProperties.healthCurrentPoints += pointsRestored;
 			restored = true;
 		}
