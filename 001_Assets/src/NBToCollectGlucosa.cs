@@ -85,7 +85,7 @@ public class NBToCollectGlucosa : MonoBehaviour
 			AttachGlucosaToNanobot(glucosaGroupRelated);
 			glucosaGroupRelated = null;
 			
-			logicLevel.dLOGIC_GAME(NBActions.recogiglucosa);
+			if(withGlucosa){ logicLevel.dLOGIC_GAME(NBActions.recogiglucosa); }
 		}else if(collectGlucosa && !withGlucosa && glucosaGroupRelated == null){
 			withGlucosa = false;
 			collectGlucosa = false;
@@ -97,7 +97,9 @@ public class NBToCollectGlucosa : MonoBehaviour
 	private void AttachGlucosaToNanobot(GameObject localGlucosaGroup){
 		if(localGlucosaGroup == null){ return; }
 		
-		glucosaClone = localGlucosaGroup.transform.FindChild("Glucosa_GO(Clone)").gameObject;
+		Transform glucosaChild = localGlucosaGroup.transform.FindChild("Glucosa_GO(Clone)");
+		if(glucosaChild == null){ withGlucosa = false; return; }
+		glucosaClone = glucosaChild.gameObject;
 		glucosaClone.transform.position = gameObject.transform.position;
 		glucosaClone.transform.parent = gameObject.transform;
 		
