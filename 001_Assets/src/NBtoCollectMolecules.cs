@@ -94,7 +94,7 @@ public class NBtoCollectMolecules : MonoBehaviour
 		
 		moleculesClone = localMoleculesGroup.transform.GetChild(Random.Range(0, localMoleculesGroup.transform.childCount)).gameObject;
 		
-		if(moleculesClone == null || moleculesClone.collider != null){ return; }
+		if(moleculesClone == null || moleculesClone.collider != null){ withMolecules = false; moleculesClone = null; return; }
 		
 		moleculesClone.transform.position = gameObject.transform.position;
 		moleculesClone.transform.parent = gameObject.transform;
