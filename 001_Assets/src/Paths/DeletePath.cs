@@ -55,6 +55,7 @@ public class DeletePath : MonoBehaviour {
 
 			FilterRoads();
 			UpdateFile();
+			toDelete.Clear();
 		}
 
 	}
