@@ -439,7 +439,7 @@ public partial class SpawnBacteriaBtn : MonoBehaviour{
 		
 		while (counterTime > 0){
 			counterTime -= Time.deltaTime;
-			mainCamera.transform.position = Vector3.Lerp(originalCamPos, originalPos,  counterTime / duration );
+			mainCamera.transform.position = Vector3.Lerp(originalCamPos, originalPos,  1.0f - counterTime / duration );
 			mainCamera.transform.LookAt(lookAt.transform);
 			
 			yield return 0;
