@@ -201,7 +201,11 @@ public class GL_MessageQuests : GameLogic {
 			yield return new WaitForSeconds(2);
 			showGUI = false;
 			if((output != "")||(output != " ")||(output != "  ")) logicLevel.dLOGIC_GAME.Invoke(output);
-			if(loop) active_gl = false;
+			if(loop){
+				active_gl = false;
+				allIsTrue = false;
+				Array.Clear(inputsQuestTrigger, 0, inputsQuestTrigger.Length);
+			}
 		}
 	}
 	
