@@ -24,6 +24,7 @@ public class GL_QuestCounter : GameLogic {
 	{
 		if(eventInput == input && !active_gl){ //¿this.input = eventInput(methodName) si es q la instruccion no esta activa
 			
+			counter = 0;
 			onCounter = true;
 			active_gl = true;
 		}
