@@ -33,6 +33,8 @@ public class GL_QuestMultiController : GameLogic {
 			
 			active_gl = true;
 			onCounterController = true;
+			counterQuests = 0;
+			for(int a=0;a<inputsQuestTrigger.Length;a++) inputsQuestTrigger[a] = false;
 		}
 	}
 	
