@@ -57,6 +57,6 @@ public class GL_Quest_CameraLateral : GameLogic {
 		yield return new WaitForSeconds(1f);
 		
 		if((output != "")||(output != " ")||(output != "  ")) logicLevel.dLOGIC_GAME.Invoke(output);
-		if(loop) active_gl = false;
+		if(loop){ active_gl = false; triggerMoveCamera = false; }
 	}
 }
