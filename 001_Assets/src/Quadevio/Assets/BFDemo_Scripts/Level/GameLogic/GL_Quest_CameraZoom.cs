@@ -53,6 +53,6 @@ public class GL_Quest_CameraZoom : GameLogic {
 		yield return new WaitForSeconds(1f);
 		
 		if((output != "")||(output != " ")||(output != "  ")) logicLevel.dLOGIC_GAME.Invoke(output);
-		if(loop) active_gl = false;
+		if(loop){ active_gl = false; triggerMoveCamera = false; }
 	}
 }
