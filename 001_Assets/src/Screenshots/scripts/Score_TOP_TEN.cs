@@ -30,7 +30,7 @@ public class Score_TOP_TEN : MonoBehaviour {
 
 	private void  Start (){
 		// Checking Level Scores existance
-		string path = Directory.GetCurrentDirectory()+"\\Scores";
+		string path = Path.Combine(Directory.GetCurrentDirectory(), "Scores");
 		if(!Directory.Exists(path)){
 			Directory.CreateDirectory("Scores");
 			StartCoroutine(CreateFile());
