@@ -14,6 +14,7 @@ public class DijkstraAirSelbevel : MonoBehaviour {
 	public bool initializeVars; 
 
 	ArrayList graphs = new ArrayList();
+	int pendingPaths;
 
 	void Start () {
 		masterLevel = transform.parent.GetComponent(typeof(MasterLevel)) as MasterLevel;
@@ -32,7 +33,7 @@ public class DijkstraAirSelbevel : MonoBehaviour {
 			
 			initializeVars = true;
 		}
-		if(calculateAPath) {
+		if(calculateAPath && pendingPaths == 0) {
 			if(CheckNodeExistence(nodeToCalculate) && !CheckExistPath(nodeToCalculate)) {
 				OrderGraph(nodeToCalculate);
 				matrix = DijkstraUtils.CreateAdyacenceMatrix(matrix, graphs);
@@ -116,6 +117,7 @@ public class DijkstraAirSelbevel : MonoBehaviour {
 	
 	void RetrieveAllPaths() {
 		for(int i = 0; i < rank; i++) {
+			pendingPaths++;
 			StartCoroutine(RetrieveSinglePath(i));
 		}
 	}
@@ -163,6 +165,7 @@ public class DijkstraAirSelbevel : MonoBehaviour {
 			Path.Add(dPath);
 		}
 		SavePathsToMemory(Path);
+		pendingPaths--;
 		Path = null;
 	}
 	
