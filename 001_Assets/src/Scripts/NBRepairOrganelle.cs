@@ -132,7 +132,7 @@ public class NBRepairOrganelle : MonoBehaviour {
 		nbUbication.building = true;
 		
 		while (i < timeToRepair){
-			if(cancelWork){
+			if(cancelWork || currentMaterial != material){
 				cancelType2 = true;
 				soundRepair.audio.Stop();
 				nbAnimationControl.isIdle = true;
@@ -146,7 +146,7 @@ public class NBRepairOrganelle : MonoBehaviour {
 		soundRepair.audio.Stop();
 		nbUbication.building = false;
 		nbAnimationControl.isIdle = true;
-		if(!cancelType2 && material != null){
+		if(!cancelType2 && material != null && currentMaterial == material){
 			RepairOrganelle(material);
 		}else{
 			nbAnimationControl.isIdle = true;
