@@ -25,7 +25,7 @@ public class GL_SetVisor : GameLogic {
 			SetVisor();
 			
 			// Se a saida nao for vazia chamar o manipulador do evento do GameLogic seguinte, isto eh executar o seguinte
-			if(output != "" || output != " " || output != "  "){				
+			if(output != "" && output != " " && output != "  "){				
 				logicLevel.dLOGIC_GAME(output);	
 			}	
 			
