@@ -29,7 +29,7 @@ public class GL_ShowCCName : GameLogic {
 			SetCCName();
 						
 			// Se a saida nao for vazia chamar o manipulador do evento do GameLogic seguinte, isto eh executar o seguinte
-			if(output != "" || output != " " || output != "  "){				
+			if(output != "" && output != " " && output != "  "){				
 				logicLevel.dLOGIC_GAME(output);	
 			}	
 			
