@@ -128,6 +128,10 @@ public class SelbevelManual : MonoBehaviour {
 	
 	void ActualiceData() {
 		XmlNode root = manual.SelectSingleNode("selbevel_manual");
+		if(root == null) {
+			text = string.Empty;
+			return;
+		}
 		text = root.SelectSingleNode("topic[1]/text/lang" ).InnerText.ToString(CultureInfo.InvariantCulture);
 		
 	}
