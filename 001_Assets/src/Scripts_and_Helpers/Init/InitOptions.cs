@@ -302,6 +302,11 @@ public class InitOptions : MonoBehaviour {
 		
 		// --------------- Fullscreen Mode Forzado ---------------------	
 		Screen.fullScreen = true;
+		
+		if(!found){
+			resolutionToApply.width = Screen.currentResolution.width;
+			resolutionToApply.height = Screen.currentResolution.height;
+		}
 	}
 	
 	void CreateFile(){
