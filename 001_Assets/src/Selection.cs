@@ -259,7 +259,7 @@ public class Selection : MonoBehaviour {
 			}
 
 			//No nanobot found
-			if(!nanoBotSelectedSucces) {
+			if(!nanoBotSelectedSucces && !leftShiftPressed) {
 				UnselectAllNanoBots();
 				nanobotsSelected = 0;
 			}
@@ -353,6 +353,8 @@ public class Selection : MonoBehaviour {
 				nanosSelectedCounter ++;
 			}
 		}
+
+		nanobotsSelected = nanosSelectedCounter;
 
 		//Turn on the info label
 		if(familyIndex == 1) {
