@@ -357,6 +357,7 @@ public partial class SubmitScore_PopUp : MonoBehaviour {
 			counter -= 1;
 			yield return new WaitForSeconds(1);
 		}
+		enterPressed = true;
 		saved = true;
 	}
 
