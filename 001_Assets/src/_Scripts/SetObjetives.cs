@@ -34,7 +34,12 @@ public class SetObjetives : MonoBehaviour {
 		}
 		if( editorControl.roadLoaded ){
 			graphsXML.Load( editorControl.loadRoad+"G.xml" );
-			objetivesXML.Load( editorControl.loadRoad+"O.xml" );
+			if( System.IO.File.Exists( editorControl.loadRoad+"O.xml" ) ){
+				objetivesXML.Load( editorControl.loadRoad+"O.xml" );
+			}else{
+				objetivesXML.AppendChild(objetivesXML.CreateXmlDeclaration("1.0","ISO-8859-1",null));
+				objetivesXML.AppendChild(objetivesXML.CreateElement("selbevel")).AppendChild(objetivesXML.CreateElement("objetives"));
+			}
 		}
 
 		rank = graphsXML.SelectNodes("selbevel/graph/node").Count;  
@@ -155,6 +160,7 @@ public class SetObjetives : MonoBehaviour {
 
 		if( string.Compare(collide.name,"NodeObjetive(Clone)")==0 ){
 			Destroy (collide);
+			nodesObjetivesId.Remove(idNode);
 			XmlNode objetives = objetivesXML.SelectSingleNode ("selbevel/objetives");
 			int objetivesCount = objetives.SelectNodes("node").Count;
 			
