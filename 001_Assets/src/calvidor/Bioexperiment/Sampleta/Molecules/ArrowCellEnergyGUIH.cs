@@ -24,6 +24,13 @@ public class ArrowCellEnergyGUIH : MonoBehaviour
         StartCoroutine(Blink());
     }
 
+    void Update()
+    {
+        reasonScr = mainCamera.pixelHeight / GUIBaseResolution.HEIGHT;
+        relatedRect = cellLabelGUI.imageRect;
+        theRect = new Rect(relatedRect.xMin + 100f * reasonScr, relatedRect.yMin - 78f * reasonScr, sizeAspect * gizmoSelect.width * reasonScr, sizeAspect * gizmoSelect.height * reasonScr);
+    }
+
     //ON GUI ==========================================
     void  OnGUI(){
 
