@@ -39,11 +39,17 @@ public class MyTagName : MonoBehaviour {
 	
 	void SetRealName()
 	{
+		int bestLen = -1;
 		for (int i=0; i < devNames.Length; i++)
 		{
 			if (String.Compare (name, 0, devNames[i], 0, 5, true) == 0)
 			{
-				tagName = realNames[i];
+				int len = name.StartsWith(devNames[i], StringComparison.OrdinalIgnoreCase) ? devNames[i].Length : 5;
+				if (len > bestLen)
+				{
+					tagName = realNames[i];
+					bestLen = len;
+				}
 			}
 		}
 	}
