@@ -373,7 +373,7 @@ public partial class MainOptions : MonoBehaviour
 
 		//Apply changes of Screen Resolutions
 		MainScreenResolutions screenresolution = gameObject.GetComponent(typeof(MainScreenResolutions)) as MainScreenResolutions;
-		Screen.SetResolution(screenresolution.resolutionToApply.width, screenresolution.resolutionToApply.height, Screen.fullScreen);
+		Screen.SetResolution(screenresolution.resolutionToApply.width, screenresolution.resolutionToApply.height, modescreenoptions.modeFullScreen || (!modescreenoptions.modeWindowScreen && Screen.fullScreen));
 	}
 	
 	private void SaveOptions()
