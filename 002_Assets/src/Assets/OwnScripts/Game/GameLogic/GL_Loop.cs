@@ -44,10 +44,11 @@ public class GL_Loop : GameLogic {
 	IEnumerator Loop(){
 			
 			float localDelay = delay;
-			if(repeats==-1){
-				repeats=1000;
+			int localRepeats = repeats;
+			if(localRepeats==-1){
+				localRepeats=1000;
 			}
-			while(repeats>0 && !destroyLoop){
+			while(localRepeats>0 && !destroyLoop){
 				yield return new WaitForSeconds(localDelay);
 				if(destroyLoop){
 					localDelay = 0.1f;
@@ -56,7 +57,7 @@ public class GL_Loop : GameLogic {
 				if(this.outputOnRepeat != string.Empty || this.outputOnRepeat != " " || this.outputOnRepeat!="  "){
 					logicLevel.dLOGIC_GAME(this.outputOnRepeat);
 				}
-				repeats--;
+				localRepeats--;
 			}
 			onLoop = false;
 			
