@@ -91,9 +91,11 @@ public class NBAttackSkill_Antibiotic : MonoBehaviour {
 						//DELETE SOUND BELL where none enemie
 						if(nbAttack.myCurrentEnemie != null){
 								lastEnemie=nbAttack.myCurrentEnemie;
+								bgPropertiestmp=lastEnemie.GetComponent(typeof(BGProperties)) as BGProperties;
 								StartCoroutine(MoveSkillModel(lastEnemie));		
 						}else if(nbAttack.myCurrentEnemie == null){
 								skillSound.audio.Stop();
+								yield break;
 						}
 						
 						while(!skillModelImpact){
