@@ -100,6 +100,7 @@ public class NBtoCollectMolecules : MonoBehaviour {
 		{
 				if (nbSomeCharge.someCharge != null) {
 						DestroyImmediate (nbSomeCharge.someCharge);
+						withMolecules = false;
 				}
 		
 				
@@ -137,6 +138,7 @@ public class NBtoCollectMolecules : MonoBehaviour {
 				
 				moleculesClone = localMoleculesGroup.transform.GetChild(Random.Range(0,localMoleculesGroup.transform.childCount)).gameObject;
 				if(!moleculesClone || moleculesClone.collider!=null){
+						withMolecules = false;
 						return ;
 				}
 				
@@ -168,7 +170,7 @@ public class NBtoCollectMolecules : MonoBehaviour {
 								float distanceFromZoneOrgDamaged = Vector3.Distance (this.transform.position, organelles [i].transform.FindChild ("agujero_collider").position);
 				
 				
-								if (distanceFromZoneOrgDamaged < distanceToOrganelo) {
+								if (molecula != null && distanceFromZoneOrgDamaged < distanceToOrganelo) {
 										molecula.transform.parent = organelles [i].transform.FindChild ("molecules_to_repair").FindChild ("molecule_generic_to_repair");
 					
 										GameObjectsUtils.ActivateGORendersIncludeChildrens (molecula, true);
