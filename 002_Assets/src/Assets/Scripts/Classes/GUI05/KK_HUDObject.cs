@@ -138,15 +138,15 @@ public class KK_HUDObject : MonoBehaviour {
         // Time
         float originalTime = secondsIn;
         float time = originalTime;
-        float destinationPos = newLeftPos + translateDistanceXIn;
+        float destinationPos = translateDistanceXIn;
 
         while(time > 0) {
             time = time - Time.deltaTime;
-            dynamicTranslate = Mathf.Lerp(newLeftPos, destinationPos, time / originalTime);
+            dynamicTranslate = Mathf.Lerp(0f, destinationPos, time / originalTime);
             yield return 0;
         }
 
-        dynamicTranslate = newLeftPos;
+        dynamicTranslate = 0f;
         bUseAnimationIn = false;
     }
 	
