@@ -39,6 +39,8 @@ public class GL_BlinkArrowButton : GameLogic {
 			
 			if(!loop)
 				active_gl = true;		
+			else
+				active_gl = false;
 		}
 	}
 
