@@ -220,7 +220,8 @@ public class GameObjectsUtils
 				
 				}
 			
-			}else{
+			}
+			if(!activeRenders){
 				while(!activeRenders && childCount>0){
 					childCount--;
 					activeRenders=CheckGORendersIncludeChildrensAtLeastOne(myGameObject.transform.GetChild(childCount).gameObject);				
