@@ -178,6 +178,10 @@ namespace Selbevel.Tests
 				Assert.True(game.Shows("Cazadores seleccionados"), game.Screen());
 				game.Run("key Alpha1", "frames 2");
 				Assert.Equal(gatherers.OrderBy(g => g.name), Nanobots().Where(Selected).OrderBy(g => g.name));
+
+				// A click on one of them then keeps that one alone.
+				game.Run("click " + At(OnScreen(gatherers[1].transform.position)), "frames 2");
+				Assert.Equal(new[] { gatherers[1] }, Nanobots().Where(Selected));
 				Assert.Empty(Engine.errors);
 			}
 		}

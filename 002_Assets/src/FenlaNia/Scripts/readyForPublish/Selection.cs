@@ -224,7 +224,7 @@ public class Selection : MonoBehaviour
                 }
             }
 
-            if (!nanobotClicked)
+            if (!nanobotClicked && !leftShiftPressed)
             {
                 //Deselecciona todos los nanobots
                 UnselectAllNanoBots();
@@ -321,6 +321,7 @@ public class Selection : MonoBehaviour
                 selection.nanoBotSelected = true;
                 
                 localSelected++;
+                nanobotsSelected++;
             }
         }
         
