@@ -9,11 +9,11 @@ public class StopAnimations : MonoBehaviour {
 
 	void Start () {
 		//Find animations
-		animatedObjects = GameObject.FindObjectsOfTypeIncludingAssets(typeof(Animation));
+		animatedObjects = GameObject.FindObjectsOfType(typeof(Animation));
 		//Stop one by one all the animations
 		for (int i=0;i<animatedObjects.Length;i++){
 			nameObject = animatedObjects[i].name;
-			animatedGO = GameObject.Find(nameObject);
+			animatedGO = ((Animation)animatedObjects[i]).gameObject;
 			if(animatedGO != null){
 				animatedGO.animation.enabled = false;
 			}
