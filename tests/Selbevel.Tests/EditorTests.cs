@@ -131,6 +131,11 @@ namespace Selbevel.Tests
 				Assert.Single(GameObject.FindGameObjectsWithTag("lineClon"));
 				Road(game, 400, 400, 450, 350);
 				Assert.Equal(new[] { "0", "1", "2", "3" }, Texts(Xml(game, "road1.xml"), "//point/nodeId"));
+
+				// The road has no objectives file yet; an objective taken back before the save is not saved.
+				game.Run("click Set Objetives", "frames 110", "mouse 400 500", "key F3", "mouse 500 500", "key F3");
+				game.Run("hold LeftShift", "mouse 500 500", "key F3", "release LeftShift", "click Save Objetives", "frames 1");
+				Assert.Equal(new[] { "0" }, Texts(Xml(game, "road1O.xml"), "selbevel/objetives/node"));
 				Assert.Empty(Engine.errors);
 			}
 		}

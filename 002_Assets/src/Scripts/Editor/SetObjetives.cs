@@ -33,7 +33,12 @@ public class SetObjetives : MonoBehaviour {
 		}
 		if(editorControl.roadLoaded){
 			graphsXML.Load(editorControl.loadRoad + "G.xml");
-			objetivesXML.Load(editorControl.loadRoad + "O.xml");
+			if(System.IO.File.Exists(editorControl.loadRoad + "O.xml")){
+				objetivesXML.Load(editorControl.loadRoad + "O.xml");
+			}
+			else{
+				objetivesXML.LoadXml("<?xml version=\"1.0\" encoding=\"ISO-8859-1\"?><selbevel><objetives /></selbevel>");
+			}
 		}
 		
 		rank = graphsXML.SelectNodes("selbevel/graph/node").Count;
@@ -156,6 +161,7 @@ public class SetObjetives : MonoBehaviour {
 		if(string.Compare(collide.name, "NodeObjetive(Clone)") == 0){
 		
 			Destroy(collide);
+			nodesObjetivesId.Remove(idNode);
 			
 			XmlNode objetivesInXML = objetivesXML.SelectSingleNode("selbevel/objetives");
 			int objetivesNumber = objetivesInXML.SelectNodes("node").Count;
