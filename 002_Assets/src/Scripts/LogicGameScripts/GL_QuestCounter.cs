@@ -53,6 +53,7 @@ public class GL_QuestCounter : GameLogic
 			if(loop)
 			{
 				active_gl= false;
+				counter = 0;
 			}
 			
 			onCounter = false;
