@@ -31,6 +31,7 @@ public class GL_QuestMultiController : GameLogic
 		{
 			active_gl = true;
 			onCounterController = true;
+			counterQuests = 0;
 		}
 	}
 	
@@ -87,6 +88,10 @@ public class GL_QuestMultiController : GameLogic
 			if(loop)
 			{
 				active_gl = false;
+				for(int j=0; j < this.inputsQuestTrigger.Length; j ++)
+				{
+					inputsQuestTrigger[j] = false;
+				}
 			}
 			
 			this.onCounterController = false;
