@@ -75,6 +75,7 @@ public class GL_Quest_CameraZoom : GameLogic
 		
 		if(loop)
 		{
+			triggerMoveCamera = false;
 			active_gl = false;
 		}
 	}
