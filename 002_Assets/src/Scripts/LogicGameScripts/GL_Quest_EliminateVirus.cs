@@ -47,6 +47,7 @@ public class GL_Quest_EliminateVirus : GameLogic
 		
 		if(loop)
 		{
+			triggerAllVirusEliminated = false;
 			active_gl = false;
 		}
 	}
