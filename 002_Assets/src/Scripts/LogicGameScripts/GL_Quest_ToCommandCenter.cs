@@ -64,6 +64,7 @@ public class GL_Quest_ToCommandCenter : GameLogic
 		
 		if(loop)
 		{
+			trigerAllNBOnCC = false;
 			active_gl = false;
 		}
 	}
