@@ -43,7 +43,7 @@ public class Score_Table : MonoBehaviour {
 	}
 	
 	IEnumerator CheckDirectoryExist() {
-		string mySecureFolder = Directory.GetCurrentDirectory() + "\\Scores";
+		string mySecureFolder = Path.Combine(Directory.GetCurrentDirectory(), "Scores");
 		
 		// Esperando a que exista la carpeta.
 		while( !Directory.Exists(mySecureFolder) ) {
