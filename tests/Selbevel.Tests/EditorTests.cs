@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml;
@@ -86,7 +87,7 @@ namespace Selbevel.Tests
 				XmlDocument graph = Xml(game, "road1G.xml");
 				Assert.Equal(new[] { "0", "1", "2" }, Texts(graph, "selbevel/graph/node/id"));
 				Assert.Equal(new[] { "0", "2" }, Texts(graph, "selbevel/graph/node[2]/nodeConn/idConn"));
-				Assert.Equal(4.435f, float.Parse(graph.SelectSingleNode("selbevel/graph/node[1]/nodeConn/distance").InnerText), 3);
+				Assert.Equal(4.435f, float.Parse(graph.SelectSingleNode("selbevel/graph/node[1]/nodeConn/distance").InnerText, CultureInfo.InvariantCulture), 3);
 			}
 		}
 

@@ -166,7 +166,11 @@ public class CreateGraphs : MonoBehaviour
 
             //Miramos el punto anterior y el siguiente para averiguar sus nodeConn.
             //Primer caso particular, añadir el punto siguiente;
-            if (i - 1 == 0)
+            if (pointNumbers == 1)
+            {
+                //Un único punto, no tiene conexiones.
+            }
+            else if (i - 1 == 0)
             {
                 int next = i + 1;
                 pointId = roadsXMLtoGraphs.SelectSingleNode("selbevel/navigation/road[" + road + "]/point[" + next + "]/nodeId");
@@ -343,7 +347,7 @@ public class CreateGraphs : MonoBehaviour
         altPoint.y = (float)Convert.ToDouble(yAlt.InnerText.ToString(), CultureInfo.InvariantCulture);
         altPoint.z = (float)Convert.ToDouble(zAlt.InnerText.ToString(), CultureInfo.InvariantCulture);
         
-        string sDistance = Vector3.Distance(myPoint, altPoint).ToString();
+        string sDistance = Vector3.Distance(myPoint, altPoint).ToString(CultureInfo.InvariantCulture);
         return sDistance;
     }
 
