@@ -204,7 +204,7 @@ public class MakeNanobot : MonoBehaviour {
 		copyNanobot.tag = "nanobotTag";
 		
 		//Dato para la nueva posicion del Nanobot--------
-		nBProperties.initCellPositionName = gameObject.name;	
+		(copyNanobot.GetComponent(typeof(NBProperties)) as NBProperties).initCellPositionName = gameObject.name;	
 		
 		//Se Asignar los nuevos Nanobots a las layer NANOBOTS y no a la layer propia de los cc--
 		GameObjectsUtils.SetGOAndChildrensToLayer(LayerMask.NameToLayer("Nanobots"), copyNanobot);
