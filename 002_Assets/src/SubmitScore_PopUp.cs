@@ -432,6 +432,7 @@ public class SubmitScore_PopUp : MonoBehaviour
 		
 		if(!facebookCancel_Counter)
 		{
+			enterPressed = true;
 			saved = true;
 		}
 		

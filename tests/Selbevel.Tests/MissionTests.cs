@@ -206,6 +206,20 @@ namespace Selbevel.Tests
 			}
 		}
 
+		// A record left unnamed until the minute's countdown ends is saved under "...", as Continue saves it.
+		[Fact]
+		public void ARecordLeftUnnamedWhenTheCountdownEndsIsSaved()
+		{
+			using (Game game = new Game(prepare: LevelScript(2, Success)))
+			{
+				WinToScores(game, 2);
+				Until(game, () => game.Shows("Escribe tu nombre"));
+				Until(game, () => Application.loadedLevelName == "level_03_cinematic", 3300);
+				Assert.Equal("...", Read(game.Path_("Scores/scoreslvl.kok")).SelectSingleNode("scores/lvl[2]/name").InnerText);
+				Assert.Equal("...", Read(game.Path_("Scores/scorestop.kok")).SelectSingleNode("scores/top[1]/name").InnerText);
+			}
+		}
+
 		// The records last: the next start's mission list and top ten read them back from the files.
 		[Fact]
 		public void TheSavedRecordShowsInTheNextStartsMissionListAndTopTen()
