@@ -10,6 +10,7 @@ public class DijkstraAirSelbevel : MonoBehaviour {
 	private float[] D;			// This array will take the distances
 	private int rank;			// Size of matrix.
 	private MasterLevel masterLevel;
+	private int pendingRetrievals;	// Path retrieval coroutines still running.
 	
 	// Sets
 	public bool calculateAPath;			// If this is true, comence to calculate de Djikstra from in node given.
@@ -33,7 +34,7 @@ public class DijkstraAirSelbevel : MonoBehaviour {
 			D = new float[rank];
 			initializeVars = true;
 		}
-		if(calculateAPath){
+		if(calculateAPath && pendingRetrievals == 0){
 			if(CheckNodeExistence(nodeToCalculate)){
 				if(!CheckExistPath(nodeToCalculate)){
 					OrderGraph(nodeToCalculate);
@@ -119,6 +120,7 @@ public class DijkstraAirSelbevel : MonoBehaviour {
 	// With this functions we retrieve all paths.
 	private void RetrieveAllPaths(){
 		for(int i=0;i<rank;i++){
+			pendingRetrievals++;
 			StartCoroutine(RetrieveSinglePath(i));
 		}		
 	}
@@ -161,6 +163,7 @@ public class DijkstraAirSelbevel : MonoBehaviour {
 			path.Add(indexInit);
 		}
 		SavePathsToMemory(path);
+		pendingRetrievals--;
 		path = null;	
 	}
 	
