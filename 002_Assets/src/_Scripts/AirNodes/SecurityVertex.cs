@@ -115,6 +115,7 @@ public class SecurityVertex : MonoBehaviour {
 				}
 			}
 			// Now, we found out one connection for one node of  command Center, go to the node and put the connection.
+			if(distanceTotal != Mathf.Infinity){
 			ccNode.connects.Add(newConnection);
 			ccNode.haveDinamicConn = true;
 			foreach(AirNode globalNode in masterLevel.allAirNodes){
@@ -128,6 +129,7 @@ public class SecurityVertex : MonoBehaviour {
 					globalNode.haveDinamicConn = true;
 					break;
 				}
+			}
 			}
 			distanceTotal = Mathf.Infinity;
 		}
