@@ -470,13 +470,14 @@ public class MainOptions : MonoBehaviour
 
         MainModeScreenOptions msvscript = base.gameObject.GetComponent(typeof(MainModeScreenOptions))
                                           as MainModeScreenOptions;
+        bool applyFullScreen = Screen.fullScreen;
         if (msvscript.modeFullScreen)
         {
-            Screen.fullScreen = true;
+            applyFullScreen = true;
         }
         else if (msvscript.modeWindowScreen)
         {
-            Screen.fullScreen = false;
+            applyFullScreen = false;
         }
 
         MainLanguageOptions mlascript = base.gameObject.GetComponent(typeof(MainLanguageOptions))
@@ -490,7 +491,7 @@ public class MainOptions : MonoBehaviour
         MainScreenResolutions msscript = base.gameObject.GetComponent(typeof(MainScreenResolutions))
                                          as MainScreenResolutions;
 
-        Screen.SetResolution(msscript.resolutionToApply.width, msscript.resolutionToApply.height, Screen.fullScreen);
+        Screen.SetResolution(msscript.resolutionToApply.width, msscript.resolutionToApply.height, applyFullScreen);
         CurrentRes.CURRENT_RES_WIDTH = msscript.resolutionToApply.width;
         CurrentRes.CURRENT_RES_HEIGHT = msscript.resolutionToApply.height;
     }
