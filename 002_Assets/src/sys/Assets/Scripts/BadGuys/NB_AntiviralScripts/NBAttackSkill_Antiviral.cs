@@ -123,6 +123,7 @@ public class NBAttackSkill_Antiviral : MonoBehaviour
 					StartCoroutine("MoveSkillModel", lastEnemie);
 				}else if(nbAttack.myCurrentEnemie == null){
 					skillSound.audio.Stop();
+					yield break;
 				}
 				
 				while(!skillModelImpact){ yield return 0;}
