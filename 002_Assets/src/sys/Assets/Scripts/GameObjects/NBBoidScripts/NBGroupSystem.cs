@@ -71,6 +71,8 @@ public class NBGroupSystem : MonoBehaviour
 			
 			killOldCoroutine_1 = true;
 			killOldCoroutine_2 = true;
+			StopCoroutine("CorrectOnCrossPlane");
+			StopCoroutine("CorrectOnCrossPlaneWrongSide");
 			try{
 			if(mouseHit.transform.gameObject != null){
 				if(mouseHit.transform.parent.tag != "mitocondriaTag" && mouseHit.transform.parent.tag != "atpGroupTag" && mouseHit.transform.parent.tag != "glucosaGroupTag" && mouseHit.transform.parent.gameObject.layer != LayerMask.NameToLayer("Moleculas") && mouseHit.transform.parent.tag != "badGuyTag" && mouseHit.transform.parent.gameObject.layer != LayerMask.NameToLayer("CommandCenter")){
