@@ -37,6 +37,7 @@ public class GL_Quest_ToCommandCenter : GameLogic
 			
 			for(int i=0; i < localNanobots.Length; i++){
 				
+				if(localNanobots[i] == null) continue;
 				float currentDistance =	Vector3.Distance(commandCenter.transform.position, localNanobots[i].transform.position);
 				
 				if(currentDistance > distanceToCC){
