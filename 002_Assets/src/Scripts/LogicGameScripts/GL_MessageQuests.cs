@@ -244,6 +244,8 @@ public class GL_MessageQuests : GameLogic
 			if(loop)
 			{
 				active_gl= false;
+				allIsTrue = false;
+				Array.Clear(inputsQuestTrigger, 0, inputsQuestTrigger.Length);
 			}
 		}
 	}

@@ -70,6 +70,7 @@ public class GL_Quest_CameraLateral : GameLogic
 		
 		if(loop)
 		{
+			triggerMoveCamera = false;
 			active_gl = false;
 		}
 	}
