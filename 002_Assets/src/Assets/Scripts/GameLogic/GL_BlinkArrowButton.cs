@@ -32,7 +32,7 @@ public class GL_BlinkArrowButton : GameLogic {
 			active_gl = true;
 			
 			//OUTPUT
-			if(output != string.Empty || output != " " || output != "  "  )
+			if(output != string.Empty && output != " " && output != "  "  )
 			{
 				logicLevel.dLOGIC_GAME(output);	
 			}

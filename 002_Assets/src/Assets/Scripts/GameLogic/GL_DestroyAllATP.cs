@@ -17,7 +17,7 @@ public class GL_DestroyAllATP : GameLogic {
 			DestroyAllATP();
 
 			//OUTPUT
-			if(output != string.Empty || output != " " || output != "  "  )
+			if(output != string.Empty && output != " " && output != "  "  )
 			{
 				logicLevel.dLOGIC_GAME(output);	
 			}

@@ -54,7 +54,7 @@ public class GL_DestroyAllDownArrows : GameLogic {
 		#endregion
 
 		//OUTPUT
-		if(output != string.Empty || output != " " || output != "  "  )
+		if(output != string.Empty && output != " " && output != "  "  )
 		{
 			logicLevel.dLOGIC_GAME(output);	
 		}

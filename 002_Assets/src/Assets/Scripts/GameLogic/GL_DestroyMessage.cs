@@ -38,7 +38,7 @@ public class GL_DestroyMessage : GameLogic {
 		Destroy(levelMessages.currentMessage);
 				
 		//OUTPUT
-		if(output != string.Empty || output != " " || output != "  "  )
+		if(output != string.Empty && output != " " && output != "  "  )
 		{
 			logicLevel.dLOGIC_GAME(output);	
 		}

@@ -50,7 +50,7 @@ public class GL_GUIControl : GameLogic {
 			SetGUI();
 
 			//OUTPUT
-			if(output != string.Empty || output != " " || output != "  "  )
+			if(output != string.Empty && output != " " && output != "  "  )
 			{
 				logicLevel.dLOGIC_GAME(output);	
 			}

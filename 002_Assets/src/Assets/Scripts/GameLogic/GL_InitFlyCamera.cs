@@ -86,7 +86,7 @@ public class GL_InitFlyCamera : GameLogic {
 		selbevelCamera.radioInit = Vector3.Distance(Camera.mainCamera.transform.position, Vector3.zero); //Calculamos el radio de la nueva cámara.
 
 		//OUTPUT
-		if(output != string.Empty || output != " " || output != "  "  )
+		if(output != string.Empty && output != " " && output != "  "  )
 		{
 			logicLevel.dLOGIC_GAME(output);	
 		}

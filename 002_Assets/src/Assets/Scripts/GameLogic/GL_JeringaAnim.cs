@@ -95,7 +95,7 @@ public class GL_JeringaAnim : GameLogic {
 		Destroy(jeringa);
 
 		//OUTPUT
-		if(output != string.Empty || output != " " || output != "  "  )
+		if(output != string.Empty && output != " " && output != "  "  )
 		{
 			logicLevel.dLOGIC_GAME(output);	
 		}

@@ -52,7 +52,7 @@ public class GL_LevelFail : GameLogic {
 				//OUTPUT FAIL NANOBOTS
 				if(nanobotsParent1.childCount + nanobotsParent2.childCount + nanobotsParent3.childCount - nbAveriateds == 0 && ccProperties.aTPCurrentPoints < 11)
 				{
-					if(output_failNotNanobots != string.Empty || output_failNotNanobots != " " || output_failNotNanobots != "  "  )
+					if(output_failNotNanobots != string.Empty && output_failNotNanobots != " " && output_failNotNanobots != "  "  )
 					{
 						logicLevel.dLOGIC_GAME(output_failNotNanobots);	
 					}
@@ -62,7 +62,7 @@ public class GL_LevelFail : GameLogic {
 				//ADM ret toxic halt
 				if(healthProperties.healthCurrentPoints <= 0)
 				{
-					if(output_failNotHealth != string.Empty || output_failNotHealth != " " || output_failNotHealth != "  "  )
+					if(output_failNotHealth != string.Empty && output_failNotHealth != " " && output_failNotHealth != "  "  )
 					{
 						logicLevel.dLOGIC_GAME(output_failNotHealth);	
 					}
@@ -83,7 +83,7 @@ public class GL_LevelFail : GameLogic {
 		}
 		
 		//OUTPUT
-		if(output != string.Empty || output != " " || output != "  "  )
+		if(output != string.Empty && output != " " && output != "  "  )
 		{
 			logicLevel.dLOGIC_GAME(output);	
 		}
@@ -114,7 +114,7 @@ public class GL_LevelFail : GameLogic {
 				//OUTPUT FAIL NANOBOTS
 				if(nanobotsParent1.childCount + nanobotsParent2.childCount + nanobotsParent3.childCount == 0 && ccProperties.aTPCurrentPoints < 11)
 				{
-					if(output_failNotNanobots != string.Empty || output_failNotNanobots != " " || output_failNotNanobots != "  "  )
+					if(output_failNotNanobots != string.Empty && output_failNotNanobots != " " && output_failNotNanobots != "  "  )
 					{
 						logicLevel.dLOGIC_GAME(output_failNotNanobots);	
 					}
@@ -124,7 +124,7 @@ public class GL_LevelFail : GameLogic {
 				//ADM ret toxic halt
 				if(healthProperties.adnIntegrityCurrentPoints <= 0 || healthProperties.reticuleIntegrityCurrentPoints <= 0 || healthProperties.toxinaResistenceCurrentPoints <= 0)
 				{
-					if(output_failNotHealth != string.Empty || output_failNotHealth != " " || output_failNotHealth != "  "  )
+					if(output_failNotHealth != string.Empty && output_failNotHealth != " " && output_failNotHealth != "  "  )
 					{
 						logicLevel.dLOGIC_GAME(output_failNotHealth);	
 					}
@@ -145,7 +145,7 @@ public class GL_LevelFail : GameLogic {
 		}
 		
 		//OUTPUT
-		if(output != string.Empty || output != " " || output != "  "  )
+		if(output != string.Empty && output != " " && output != "  "  )
 		{
 			logicLevel.dLOGIC_GAME(output);	
 		}

@@ -33,7 +33,7 @@ public class GL_LevelSuccess : GameLogic {
 		missionSuccess.enabled = true;
 
 		//OUTPUT
-		if(output != string.Empty || output != " " || output != "  "  )
+		if(output != string.Empty && output != " " && output != "  "  )
 		{
 			logicLevel.dLOGIC_GAME(output);	
 		}

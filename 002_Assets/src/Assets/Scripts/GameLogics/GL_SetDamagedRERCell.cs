@@ -40,7 +40,7 @@ public class GL_SetDamagedRERCell : GameLogic
 		{
 			SetDamagedRER();
 			
-			if (output != string.Empty || output != " " || output != "  ") //Si el string lanzado en el evento tiene contenido..
+			if (output != string.Empty && output != " " && output != "  ") //Si el string lanzado en el evento tiene contenido..
 			{
 				//..invocamos el evento cuyo nombre es el string que el gameLogic tiene en su atributo.
 				logicLevel.dLOGIC_GAME(output); 

@@ -50,7 +50,7 @@ public class GL_SetNanobot : GameLogic
 		{
 			StartCoroutine(SetNanobotDelay()); //Para atrasar la acción un frame y que podamos esperar entre nanobots
 			
-			if (output != string.Empty || output != " " || output != "  ") //Si el string lanzado en el evento tiene contenido..
+			if (output != string.Empty && output != " " && output != "  ") //Si el string lanzado en el evento tiene contenido..
 			{
 				//..invocamos el evento cuyo nombre es el string que el gameLogic tiene en su atributo.
 				logicLevel.dLOGIC_GAME(output); 
@@ -271,7 +271,7 @@ public class GL_SetNanobot : GameLogic
 		GameObjectsUtils.SetGOAndChildrensToLayer(LayerMask.NameToLayer("Navigation"), averiatedNanobot);
 		
 		NBWaitingForHelp nbWaitingForHelp = (NBWaitingForHelp) averiatedNanobot.AddComponent(typeof(NBWaitingForHelp));
-		if (outputOnRepair != string.Empty || outputOnRepair != " " || outputOnRepair != "  ") //Si el string lanzado en el evento tiene contenido..
+		if (outputOnRepair != string.Empty && outputOnRepair != " " && outputOnRepair != "  ") //Si el string lanzado en el evento tiene contenido..
 		{
 			//..indicamos el evento que se lanzará cuando el nanobot sea reparado.
 			nbWaitingForHelp.outputRepaired = outputOnRepair; 

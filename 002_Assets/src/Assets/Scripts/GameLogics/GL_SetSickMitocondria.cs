@@ -37,7 +37,7 @@ public class GL_SetSickMitocondria : GameLogic
 		{
 			SetSickMitocondria();
 			
-			if (output != string.Empty || output != " " || output != "  ") //Si el string lanzado en el evento tiene contenido..
+			if (output != string.Empty && output != " " && output != "  ") //Si el string lanzado en el evento tiene contenido..
 			{
 				//..invocamos el evento cuyo nombre es el string que el gameLogic tiene en su atributo.
 				logicLevel.dLOGIC_GAME(output); 

@@ -54,14 +54,14 @@ public class GL_Loop : GameLogic {
 					localDelay = 0.1f;
 					break;
 				}
-				if(this.outputOnRepeat != string.Empty || this.outputOnRepeat != " " || this.outputOnRepeat!="  "){
+				if(this.outputOnRepeat != string.Empty && this.outputOnRepeat != " " && this.outputOnRepeat!="  "){
 					logicLevel.dLOGIC_GAME(this.outputOnRepeat);
 				}
 				localRepeats--;
 			}
 			onLoop = false;
 			
-			if(this.output != string.Empty || this.output != " " || this.output!="  "){
+			if(this.output != string.Empty && this.output != " " && this.output!="  "){
 					logicLevel.dLOGIC_GAME(this.output);
 				}
 		

@@ -141,7 +141,7 @@ public class GL_MessageControl : GameLogic {
 			
 			yield return new WaitForSeconds(this.timeToAppear);
 			
-			if(!destroyed && (this.output != string.Empty || this.output != " " || this.output!="  ")){
+			if(!destroyed && (this.output != string.Empty && this.output != " " && this.output!="  ")){
 			
 				logicLevel.dLOGIC_GAME(this.output);
 			
@@ -163,7 +163,7 @@ public class GL_MessageControl : GameLogic {
 			Destroy(messageGO);
 			yield return new WaitForSeconds(0.5f);
 			
-			if(this.output != string.Empty || this.output != " " || this.output!="  "){
+			if(this.output != string.Empty && this.output != " " && this.output!="  "){
 			
 				logicLevel.dLOGIC_GAME(this.output);
 			

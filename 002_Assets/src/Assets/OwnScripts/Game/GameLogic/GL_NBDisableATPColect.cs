@@ -19,7 +19,7 @@ public class GL_NBDisableATPColect : GameLogic {
 		
 			DisableATPColect();
 			
-			if(this.output != string.Empty || this.output != " " || this.output!="  "){
+			if(this.output != string.Empty && this.output != " " && this.output!="  "){
 			
 				logicLevel.dLOGIC_GAME(this.output);
 			

@@ -17,7 +17,7 @@ public class GL_PlayActiveVisor : GameLogic {
 		
 			SoundsFXUtil.fx_activeVisor.audio.Play();//play active visor alarm sound
 			
-			if(this.output != string.Empty || this.output != " " || this.output!="  "){
+			if(this.output != string.Empty && this.output != " " && this.output!="  "){
 			
 				logicLevel.dLOGIC_GAME(this.output);
 			

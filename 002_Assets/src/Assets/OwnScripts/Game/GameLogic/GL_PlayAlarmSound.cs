@@ -17,7 +17,7 @@ public class GL_PlayAlarmSound : GameLogic {
 		
 			SoundsFXUtil.fx_virusAlarm.audio.Play();//play virus alarm sound
 			
-			if(this.output != string.Empty || this.output != " " || this.output!="  "){
+			if(this.output != string.Empty && this.output != " " && this.output!="  "){
 			
 				logicLevel.dLOGIC_GAME(this.output);
 			

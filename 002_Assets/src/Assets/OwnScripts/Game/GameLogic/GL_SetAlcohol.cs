@@ -23,7 +23,7 @@ public class GL_SetAlcohol : GameLogic {
 		
 			SetAlcohol();
 			
-			if(this.output != string.Empty || this.output != " " || this.output!="  "){
+			if(this.output != string.Empty && this.output != " " && this.output!="  "){
 			
 				logicLevel.dLOGIC_GAME(this.output);
 			

@@ -19,7 +19,7 @@ public class GL_SetArrowToGlucosas : GameLogic {
 		
 			SetArrow3DToGlucosa();
 			
-			if(this.output != string.Empty || this.output != " " || this.output!="  "){
+			if(this.output != string.Empty && this.output != " " && this.output!="  "){
 			
 				logicLevel.dLOGIC_GAME(this.output);
 			

@@ -30,7 +30,7 @@ public class GL_SetBacteria : GameLogic {
 				StartCoroutine(SetOutCellBacteria());
 			}
 			
-			if(this.output != string.Empty || this.output != " " || this.output!="  "){
+			if(this.output != string.Empty && this.output != " " && this.output!="  "){
 			
 				logicLevel.dLOGIC_GAME(this.output);
 			

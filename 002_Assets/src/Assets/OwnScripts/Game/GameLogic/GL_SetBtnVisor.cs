@@ -20,7 +20,7 @@ public class GL_SetBtnVisor : GameLogic {
 		
 			SetBtnVisor();
 			
-			if(this.output != string.Empty || this.output != " " || this.output!="  "){
+			if(this.output != string.Empty && this.output != " " && this.output!="  "){
 			
 				logicLevel.dLOGIC_GAME(this.output);
 			
