@@ -75,7 +75,7 @@ public class BACMouseFunc : MonoBehaviour
         else if (onMouse != bgOnMouse.bgOnMouse && !bgOnMouse.bgOnMouse)
         {
             onMouse = false;
-            this.renderer.material = currentMatNoMouse;
+            this.renderer.material = bgSelection.bgSelected ? currentMatMouse : currentMatNoMouse;
         }
 
         if (selected != bgSelection.bgSelected && bgSelection.bgSelected && !bgOnMouse.bgOnMouse)

@@ -125,7 +125,7 @@ public class CCMouseFunc : MonoBehaviour {
 		
 		else if ((onMouse != ccOnMouse.commandCenterOnMouse) && !ccOnMouse.commandCenterOnMouse) {
 			onMouse = false;
-			rendererGO.renderer.material = currentMatNoMouse;
+			rendererGO.renderer.material = ccSelection.commandCenterSelected ? currentMatMouse : currentMatNoMouse;
 		}
 		
 		//cuando el mouse esta encima y se desplaza sobre la interfase cambiada----
