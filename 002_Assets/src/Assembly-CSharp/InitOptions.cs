@@ -366,6 +366,12 @@ public class InitOptions : MonoBehaviour
 		}
 
 		Screen.fullScreen = true;
+
+		if (!valid)
+		{
+			resolutionToApply.width = Screen.currentResolution.width;
+			resolutionToApply.height = Screen.currentResolution.height;
+		}
 	}
 
 	private void CreateFile()
