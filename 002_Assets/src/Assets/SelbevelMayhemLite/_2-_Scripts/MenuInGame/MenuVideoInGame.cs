@@ -334,7 +334,7 @@ public class MenuVideoInGame : MonoBehaviour
 		
 		MenuVideoInGame_ResFunction resFun = gameObject.GetComponent(typeof(MenuVideoInGame_ResFunction)) as MenuVideoInGame_ResFunction;
 		
-		Screen.SetResolution(resFun.resolutionToApply.width, resFun.resolutionToApply.height, Screen.fullScreen);
+		Screen.SetResolution(resFun.resolutionToApply.width, resFun.resolutionToApply.height, modeFun.modeFullScreen || (!modeFun.modeWindowScreen && Screen.fullScreen));
 		
 		CurrentRes.CURRENT_RES_WIDTH = resFun.resolutionToApply.width;
 		CurrentRes.CURRENT_RES_HEIGHT = resFun.resolutionToApply.height;
