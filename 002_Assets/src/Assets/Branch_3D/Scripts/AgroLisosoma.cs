@@ -48,7 +48,7 @@ public class AgroLisosoma : MonoBehaviour {
 
         GameObject soundCloud = Instantiate(Resources.Load("cell/3dsoundsLisosoma")) as GameObject;
         soundCloud.transform.parent = this.gameObject.transform;
-        soundCloud.transform.localPosition = this.gameObject.transform.position;
+        soundCloud.transform.localPosition = Vector3.zero;
 
         snd_nbDied = soundCloud.transform.FindChild("NB_died_snd").gameObject;
         snd_nbUnderAttck = soundCloud.transform.FindChild("NB_underattack_snd").gameObject;
