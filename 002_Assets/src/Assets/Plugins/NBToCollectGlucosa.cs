@@ -121,7 +121,9 @@ public class NBToCollectGlucosa : MonoBehaviour {
 						withGlucosa = true;
 						AttachGlucosaToNanobot (glucosaGroupRelated);
 						glucosaGroupRelated = null;
-						logicLevel.dLOGIC_GAME.Invoke("recogiglucosa");
+						if (withGlucosa) {
+								logicLevel.dLOGIC_GAME.Invoke("recogiglucosa");
+						}
 				} else if (collectGlucosa && withGlucosa == false && glucosaGroupRelated == null) {
 						withGlucosa = false;
 						collectGlucosa = false;
@@ -138,7 +140,12 @@ public class NBToCollectGlucosa : MonoBehaviour {
 				}
 				
 				
-				glucosaClone = localGlucosaGroup.transform.FindChild ("Glucosa_GO(Clone)").gameObject;
+				Transform glucosaChild = localGlucosaGroup.transform.FindChild ("Glucosa_GO(Clone)");
+				if (glucosaChild == null) {
+						withGlucosa = false;
+						return;
+				}
+				glucosaClone = glucosaChild.gameObject;
 				glucosaClone.transform.position = this.gameObject.transform.position;
 				glucosaClone.transform.parent = this.gameObject.transform;
 				
