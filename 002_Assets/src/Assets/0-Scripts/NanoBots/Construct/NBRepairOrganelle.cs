@@ -206,7 +206,7 @@ public class NBRepairOrganelle : MonoBehaviour {
 
 		while (count < timeToRepair) 
 		{
-			if (cancelWork)
+			if (cancelWork || currentMaterial != material)
 			{
 				canceled = true;
 				soundRepair.audio.Stop ();
@@ -225,7 +225,7 @@ public class NBRepairOrganelle : MonoBehaviour {
 
 		nbAnimationControl.isIdle = true;
 
-		if (!canceled && material != null)
+		if (!canceled && material != null && currentMaterial == material)
 		{
 			RepairOrganelle (material);
 		} 
