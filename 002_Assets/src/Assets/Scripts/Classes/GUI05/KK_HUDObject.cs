@@ -156,11 +156,11 @@ public class KK_HUDObject : MonoBehaviour {
         // Time
         float originalTime = secondsOut;
         float time = originalTime;
-        float destinationPos = newLeftPos + translateDistanceXOut;
+        float destinationPos = translateDistanceXOut;
 			
         while(time > 0) {
             time = time - Time.deltaTime;
-            dynamicTranslate = Mathf.Lerp(destinationPos, newLeftPos, time / originalTime);
+            dynamicTranslate = Mathf.Lerp(destinationPos, 0f, time / originalTime);
             yield return 0;
         }
 
