@@ -276,11 +276,11 @@ public partial class MainLevels : MonoBehaviour
 	
 	private void CheckLanguage()
 	{
-			if(currentLanguage == SelbevelLanguage.NONE)
+			if(currentLanguage == SelbevelLanguage.none)
 			{
 				currentLanguage = SelbevelLanguages.currentLang;
 			}
-			else if(currentLanguage != SelbevelLanguage.NONE)
+			else if(currentLanguage != SelbevelLanguage.none)
 			{
 				if(!langLoaded)
 				{

@@ -207,11 +207,11 @@ public partial class MainManual : MonoBehaviour {
 	
 	void CheckLanguage ()
 	{
-		if(currentLanguage == SelbevelLanguage.NONE)
+		if(currentLanguage == SelbevelLanguage.none)
 		{
 			currentLanguage = SelbevelLanguages.currentLang;
 				
-		}else if(currentLanguage != SelbevelLanguage.NONE && !langLoaded)
+		}else if(currentLanguage != SelbevelLanguage.none && !langLoaded)
 		{				
 				
 				ActualiceData();

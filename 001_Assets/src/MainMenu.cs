@@ -276,11 +276,11 @@ public partial class MainMenu : MonoBehaviour
 	
 	void CheckLanguage()
 	{
-		if(currentLanguage == SelbevelLanguage.NONE)
+		if(currentLanguage == SelbevelLanguage.none)
 		{
 			currentLanguage = SelbevelLanguages.currentLang;
 				
-		}else if(currentLanguage != SelbevelLanguage.NONE && !langLoaded)
+		}else if(currentLanguage != SelbevelLanguage.none && !langLoaded)
 		{				
 				
 				ActualiceData();

@@ -306,11 +306,11 @@ public class SubmitScore_PopUp : MonoBehaviour
 	
 	void CheckLanguage()
 	{
-		if(currentLanguage == SelbevelLanguage.NONE)
+		if(currentLanguage == SelbevelLanguage.none)
 		{
 			currentLanguage = SelbevelLanguages.currentLang;
 		}
-		else if(currentLanguage != SelbevelLanguage.NONE && !langLoaded)
+		else if(currentLanguage != SelbevelLanguage.none && !langLoaded)
 		{
 			ActualiceData();
 			langLoaded = true;

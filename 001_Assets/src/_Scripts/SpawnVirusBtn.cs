@@ -199,10 +199,10 @@ public partial class SpawnVirusBtn : MonoBehaviour {
     }
     
      private void CheckLanguage() {
-		if (currentLanguage == SelbevelLanguage.NONE) {
+		if (currentLanguage == SelbevelLanguage.none) {
 			currentLanguage = SelbevelLanguages.currentLang;
         }
-        else if (currentLanguage != SelbevelLanguage.NONE && langLoaded == false) {
+        else if (currentLanguage != SelbevelLanguage.none && langLoaded == false) {
         	ActualiceData ();
         	langLoaded = true;
         }

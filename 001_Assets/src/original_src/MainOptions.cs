@@ -244,12 +244,12 @@ public partial class MainOptions : MonoBehaviour
 	
 	private void CheckLanguage() //Comprueba si cambio el idioma
 	{
-		if (currentLanguage == SelbevelLanguage.NONE)
+		if (currentLanguage == SelbevelLanguage.none)
 		{
 			currentLanguage = SelbevelLanguages.currentLang; //Carga el idioma que se utiliza en ese momento
 		}
 		else
-		if (currentLanguage != SelbevelLanguage.NONE && langLoaded == false)//primera vez que carga la informacion del idioma
+		if (currentLanguage != SelbevelLanguage.none && langLoaded == false)//primera vez que carga la informacion del idioma
 		{
 			ActualiceData(); // Update info according selected lang.
 			langLoaded = true;

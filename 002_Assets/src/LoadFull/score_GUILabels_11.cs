@@ -372,11 +372,11 @@ public class Score_GUILabels : MonoBehaviour
 	
 	void CheckLanguage()
 	{
-		if(currentLanguage == SelbevelLanguage.NO_LANGUAGE)
+		if(currentLanguage == SelbevelLanguage.none)
 		{
 			currentLanguage = SelbevelLanguages.currentLang;
 		}
-		else if(currentLanguage != SelbevelLanguage.NO_LANGUAGE && !langLoaded)
+		else if(currentLanguage != SelbevelLanguage.none && !langLoaded)
 		{
 			//en caso de que no se haya cargado el idioma
 			ActualiceData ();

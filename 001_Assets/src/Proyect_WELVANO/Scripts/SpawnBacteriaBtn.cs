@@ -337,10 +337,10 @@ public partial class SpawnBacteriaBtn : MonoBehaviour{
 	
 	void CheckLanguage(){
 		
-		if ( currentLanguage == SelbevelLanguage.LEFT_LANGUAGE ){
+		if ( currentLanguage == SelbevelLanguage.none ){
 			currentLanguage = SelbevelLanguages.currentLang;
 		}
-		else if ( currentLanguage != SelbevelLanguage.LEFT_LANGUAGE && !langLoaded ){
+		else if ( currentLanguage != SelbevelLanguage.none && !langLoaded ){
 			ActualiceData();
 			langLoaded = true;
 		}

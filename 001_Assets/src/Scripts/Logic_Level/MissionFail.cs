@@ -253,11 +253,11 @@ public partial class MissionFail : MonoBehaviour
 	private void CheckLanguage()
 	{
 		//Validar que el lenguaje no se ha cambiado
-		if(currentLanguage == SelbevelLanguage.NONE)
+		if(currentLanguage == SelbevelLanguage.none)
 		{
 			currentLanguage = SelbevelLanguages.currentLang;
 		}
-		else if(currentLanguage != SelbevelLanguage.NONE)
+		else if(currentLanguage != SelbevelLanguage.none)
 		{
 			if(!langLoaded)
 			{

@@ -322,13 +322,13 @@ public class CinematicControl : MonoBehaviour
 	void CheckLanguage()
 	{
 
-		if(currentLanguage == SelbevelLanguage.NONE)
+		if(currentLanguage == SelbevelLanguage.none)
 		{
 			currentLanguage = SelbevelLanguages.currentLang;
 		}
 		else
 		{
-			if(currentLanguage != SelbevelLanguage.NONE && langLoaded == false)
+			if(currentLanguage != SelbevelLanguage.none && langLoaded == false)
 			{
 				StartCoroutine(ActualiceData());
 				langLoaded = true;

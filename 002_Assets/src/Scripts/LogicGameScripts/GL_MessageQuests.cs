@@ -342,11 +342,11 @@ public class GL_MessageQuests : GameLogic
 	
 	void CheckNodeInfoLang()
 	{	
-		if(this.currentLanguage == SelbevelLanguage.KYEL)
+		if(this.currentLanguage == SelbevelLanguage.none)
 		{
 			this.currentLanguage = SelbevelLanguages.currentLang;
 		}
-		else if(this.currentLanguage != SelbevelLanguage.KYEL && nodeLoaded == false)
+		else if(this.currentLanguage != SelbevelLanguage.none && nodeLoaded == false)
 		{
 			ActualiceNode();
 			nodeLoaded = true;

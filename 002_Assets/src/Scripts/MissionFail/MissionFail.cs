@@ -241,12 +241,12 @@ public class MissionFail : MonoBehaviour
 	//LANGUAJE ACTUALIZER
 	void CheckLanguage()
 	{
-		if(currentLanguage == SelbevelLanguage.unknow)
+		if(currentLanguage == SelbevelLanguage.none)
 		{
 			currentLanguage = SelbevelLanguages.currentLang;
 
 		}
-		else if(currentLanguage != SelbevelLanguage.unknow && !langLoaded)
+		else if(currentLanguage != SelbevelLanguage.none && !langLoaded)
 		{			
 			ActualiceData();
 			langLoaded = true;

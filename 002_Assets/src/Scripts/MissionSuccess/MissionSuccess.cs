@@ -209,12 +209,12 @@ public class MissionSuccess : MonoBehaviour
 	//LANGUAJE ACTUALIZER
 	void CheckLanguage()
 	{
-		if(currentLanguage == SelbevelLanguage.unknow)
+		if(currentLanguage == SelbevelLanguage.none)
 		{
 			currentLanguage = SelbevelLanguages.currentLang;
 
 		}
-		else if(currentLanguage != SelbevelLanguage.unknow && !langLoaded)
+		else if(currentLanguage != SelbevelLanguage.none && !langLoaded)
 		{			
 			ActualiceData();
 			langLoaded = true;

@@ -106,11 +106,11 @@ public class CCNameOnScene : MonoBehaviour {
 		
 	void CheckLanguage() {
 		
-		if (currentLanguage == SelbevelLanguage.NONE) {
+		if (currentLanguage == SelbevelLanguage.none) {
 			currentLanguage = SelbevelLanguages.currentLang;	
 		}
 		
-		else if (currentLanguage != SelbevelLanguage.NONE && langLoaded == false) {
+		else if (currentLanguage != SelbevelLanguage.none && langLoaded == false) {
 			ActualiceData();
 			langLoaded = true;
 		}

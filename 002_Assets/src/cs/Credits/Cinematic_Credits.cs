@@ -373,10 +373,10 @@ public class Cinematic_Credits : MonoBehaviour {
 	
 	// ---------------- Sección XML ---------------- //
 	private void CheckLanguage() {
-		if(currentLanguage == SelbevelLanguage.NONE ) {
+		if(currentLanguage == SelbevelLanguage.none ) {
 			currentLanguage = SelbevelLanguages.currentLang;
 		}
-		else if (currentLanguage != SelbevelLanguage.NONE && !langLoaded) {
+		else if (currentLanguage != SelbevelLanguage.none && !langLoaded) {
 			CheckCredits();
 			ActualiceData();
 			bIsCreditsMatch = CheckMatching();

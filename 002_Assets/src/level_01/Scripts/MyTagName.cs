@@ -6,7 +6,7 @@ public class MyTagName : MonoBehaviour {
 
 	public string tagName;
 	
-	private SelbevelLanguage currentLanguage=SelbevelLanguage.NONE;
+	private SelbevelLanguage currentLanguage=SelbevelLanguage.none;
 	private bool langLoaded=false;
 	private XmlNode infoNode=null;
 	private string xmlTree;
@@ -65,9 +65,9 @@ public class MyTagName : MonoBehaviour {
 	}
 	
 	void CheckLanguage(){
-		if(currentLanguage == SelbevelLanguage.NONE){
+		if(currentLanguage == SelbevelLanguage.none){
 				currentLanguage = SelbevelLanguages.currentLang;
-		}else if(currentLanguage != SelbevelLanguage.NONE && langLoaded == false){
+		}else if(currentLanguage != SelbevelLanguage.none && langLoaded == false){
 			ActualiceData();
 			SetRealName();
 			langLoaded=true;

@@ -69,9 +69,9 @@ public class CCNameOnScene : MonoBehaviour {
 	
 	void CheckLanguage() {
 	    
-	    if ( currentLanguage == SelbevelLanguage.None ) {
+	    if ( currentLanguage == SelbevelLanguage.none ) {
 	        currentLanguage = SelbevelLanguages.currentLang;
-	    } else if ( currentLanguage != SelbevelLanguage.None && !langLoaded ) {
+	    } else if ( currentLanguage != SelbevelLanguage.none && !langLoaded ) {
 	        ActualiceData();
 	        langLoaded = true;
 	    }

@@ -77,11 +77,11 @@ public class InfoLipido : MonoBehaviour {
 	
 	void CheckLanguage() {
 
-		if (currentLanguage == SelbevelLanguage.None)
+		if (currentLanguage == SelbevelLanguage.none)
 		{
 			currentLanguage = SelbevelLanguages.currentLang;
 		}
-		else if (currentLanguage != SelbevelLanguage.None && !langLoaded)
+		else if (currentLanguage != SelbevelLanguage.none && !langLoaded)
 		{
 			infoNode = SelbevelLanguages.lang_current.SelectSingleNode(xmlTree);
 			info = infoNode.InnerText.ToString(System.Globalization.CultureInfo.InvariantCulture);

@@ -40,7 +40,6 @@ public enum FogVisor {
 public enum SelbevelLanguage {
 	
 	none = 0,
-	NONE = none, None = none, NULL = none, NO_LOADED = none, NO_LANGUAGE = none, Undefined = none, unknow = none, KYEL = none, LEFT_LANGUAGE = none, English = none,
 	es_CL = 1,
 	en_US = 2,
 	mp_CL = 3,

@@ -481,11 +481,11 @@ public class MainLevels : MonoBehaviour
 	void CheckLanguage ()
 	{
 		
-		if (currentLanguage == SelbevelLanguage.NONE)
+		if (currentLanguage == SelbevelLanguage.none)
 		{
 			currentLanguage = SelbevelLanguages.currentLang;
 		}
-		else if (currentLanguage != SelbevelLanguage.NONE && !langLoaded)
+		else if (currentLanguage != SelbevelLanguage.none && !langLoaded)
 		{
 			ActualiceData();
 			langLoaded = true;

@@ -206,8 +206,8 @@ public class ShowInfoTimerGUI : MonoBehaviour {
 
 	private IEnumerator CheckNodeInfo(){
 		while(true){
-			if(currentLanguage == SelbevelLanguage.None){currentLanguage = SelbevelLanguages.currentLang;}
-			else if(currentLanguage != SelbevelLanguage.None && !nodeLoaded){
+			if(currentLanguage == SelbevelLanguage.none){currentLanguage = SelbevelLanguages.currentLang;}
+			else if(currentLanguage != SelbevelLanguage.none && !nodeLoaded){
 				infoNode = SelbevelLanguages.lang_current.SelectSingleNode(xmlTree);
 				info = infoNode.SelectSingleNode ("lang").InnerText.ToString (CultureInfo.InvariantCulture);
 				nodeLoaded = true;

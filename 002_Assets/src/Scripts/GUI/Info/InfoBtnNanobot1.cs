@@ -100,9 +100,9 @@ public class InfoBtnNanobot1 : MonoBehaviour
 		
 		private void CheckLanguage(){
 		
-			if(currentLanguage == SelbevelLanguage.NONE){
+			if(currentLanguage == SelbevelLanguage.none){
 				currentLanguage = SelbevelLanguages.currentLang;
-			}else if(currentLanguage != SelbevelLanguage.NONE && !langLoaded){
+			}else if(currentLanguage != SelbevelLanguage.none && !langLoaded){
 				ActualiceData();
 				langLoaded = true;
 			}

@@ -78,9 +78,9 @@ public class InfoBtnNanobotR : MonoBehaviour
 		
 		private void CheckLanguage(){
 		
-			if(currentLanguage == SelbevelLanguage.NONE){
+			if(currentLanguage == SelbevelLanguage.none){
 				currentLanguage = SelbevelLanguages.currentLang;
-			}else if(currentLanguage != SelbevelLanguage.NONE && !langLoaded){
+			}else if(currentLanguage != SelbevelLanguage.none && !langLoaded){
 				infoNode = SelbevelLanguages.lang_current.SelectSingleNode(xmlTree);
 				info = infoNode.InnerText.ToString(CultureInfo.InvariantCulture);
 				langLoaded = true;

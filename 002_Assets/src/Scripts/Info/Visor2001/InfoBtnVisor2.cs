@@ -71,9 +71,9 @@ public class InfoBtnVisor2 : MonoBehaviour {
 	}
 	
 	private void CheckLanguage () {
-		if(currentLanguage == SelbevelLanguage.NULL) {
+		if(currentLanguage == SelbevelLanguage.none) {
 			currentLanguage = SelbevelLanguages.currentLang;
-		} else if (currentLanguage != SelbevelLanguage.NULL && !langLoaded) {
+		} else if (currentLanguage != SelbevelLanguage.none && !langLoaded) {
 			infoNode = SelbevelLanguages.lang_current.SelectSingleNode(xmlTree);
 			info = infoNode.InnerText.ToString(System.Globalization.CultureInfo.InvariantCulture);
 

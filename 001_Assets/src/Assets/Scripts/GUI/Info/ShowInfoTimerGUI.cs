@@ -265,12 +265,12 @@ public partial class ShowInfoTimerGUI : MonoBehaviour {
 	{
 		while(true)
 		{
-			if(currentLanguage == SelbevelLanguage.NONE)
+			if(currentLanguage == SelbevelLanguage.none)
 			{
 				//Set language
 				currentLanguage = SelbevelLanguages.currentLang;
 			}
-			else if(currentLanguage != SelbevelLanguage.NONE && !nodeLoaded)
+			else if(currentLanguage != SelbevelLanguage.none && !nodeLoaded)
 			{
 				//Get language text
 				infoNode = SelbevelLanguages.lang_current.SelectSingleNode(xmlTree);

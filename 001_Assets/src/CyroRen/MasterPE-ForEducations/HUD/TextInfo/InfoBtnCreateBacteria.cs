@@ -79,9 +79,9 @@ public class InfoBtnCreateBacteria : MonoBehaviour {
 	
 	void CheckLanguage(){
 		
-		if (currentLanguage == SelbevelLanguage.NO_LOADED){
+		if (currentLanguage == SelbevelLanguage.none){
 			currentLanguage = SelbevelLanguages.currentLang;
-		} else if (currentLanguage != SelbevelLanguage.NO_LOADED && !langLoaded){
+		} else if (currentLanguage != SelbevelLanguage.none && !langLoaded){
 			infoNode = SelbevelLanguages.lang_current.SelectSingleNode(xmlTree);
 			info = infoNode.InnerText.ToString(CultureInfo.InvariantCulture);
 			langLoaded = true;

@@ -82,9 +82,9 @@ public class InfoDefault : MonoBehaviour {
 	
 	void CheckLanguage(){
 		
-		if (currentLanguage == SelbevelLanguage.NO_LOADED){
+		if (currentLanguage == SelbevelLanguage.none){
 			currentLanguage = SelbevelLanguages.currentLang;
-		} else if (currentLanguage != SelbevelLanguage.NO_LOADED && !langLoaded){
+		} else if (currentLanguage != SelbevelLanguage.none && !langLoaded){
 			infoNode = SelbevelLanguages.lang_current.SelectSingleNode(xmlTree);
 			info = infoNode.InnerText.ToString(CultureInfo.InvariantCulture);
 			langLoaded = true;

@@ -101,9 +101,9 @@ public partial class MoleculeInfoGUIH : MonoBehaviour
     }
 
     private void CheckLanguage(){
-        if (currentLanguage == SelbevelLanguage.NONE) {
+        if (currentLanguage == SelbevelLanguage.none) {
             currentLanguage = SelbevelLanguages.currentLang;
-        } else if (currentLanguage != SelbevelLanguage.NONE && !langLoaded) {
+        } else if (currentLanguage != SelbevelLanguage.none && !langLoaded) {
             ActualiceData();
             langLoaded = true;
         }

@@ -60,9 +60,9 @@ public class InfoGlicolisis : MonoBehaviour {
 	}
 
     void CheckLanguage() {
-        if (currentLanguage == SelbevelLanguage.NONE) {
+        if (currentLanguage == SelbevelLanguage.none) {
                 currentLanguage = SelbevelLanguages.currentLang;
-        } else if (currentLanguage != SelbevelLanguage.NONE && langLoaded == false) {
+        } else if (currentLanguage != SelbevelLanguage.none && langLoaded == false) {
             infoNode = SelbevelLanguages.lang_current.SelectSingleNode(xmlTree);
             info = infoNode.InnerText.ToString(CultureInfo.InvariantCulture);
             langLoaded = true;

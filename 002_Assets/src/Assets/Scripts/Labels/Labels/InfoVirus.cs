@@ -62,9 +62,9 @@ public class InfoVirus : MonoBehaviour {
     }
 
     void CheckLanguage() {
-        if (currentLanguage == SelbevelLanguage.NONE) {
+        if (currentLanguage == SelbevelLanguage.none) {
                 currentLanguage = SelbevelLanguages.currentLang;
-        } else if (currentLanguage != SelbevelLanguage.NONE && langLoaded == false) {
+        } else if (currentLanguage != SelbevelLanguage.none && langLoaded == false) {
             infoNode = SelbevelLanguages.lang_current.SelectSingleNode(xmlTree);
             info = infoNode.InnerText.ToString(CultureInfo.InvariantCulture);
             langLoaded = true;

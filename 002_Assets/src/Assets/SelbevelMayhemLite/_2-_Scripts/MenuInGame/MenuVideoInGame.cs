@@ -122,7 +122,7 @@ public class MenuVideoInGame : MonoBehaviour
 	#endregion
 	
 	#region External Language Variables.
-	private SelbevelLanguage currentLanguage = SelbevelLanguage.English;
+	private SelbevelLanguage currentLanguage = SelbevelLanguage.none;
 	private bool langLoaded = false;
 	private XmlNode infoNode;
 	private string xmlTree;	
@@ -281,11 +281,11 @@ public class MenuVideoInGame : MonoBehaviour
 	#region Check Language Functions
 	private void CheckLanguage()
 	{
-		if(currentLanguage == SelbevelLanguage.English)
+		if(currentLanguage == SelbevelLanguage.none)
 		{
 			currentLanguage = SelbevelLanguages.currentLang;
 		}
-		else if(currentLanguage != SelbevelLanguage.English && !langLoaded)
+		else if(currentLanguage != SelbevelLanguage.none && !langLoaded)
 		{
 			ActualiceData();
 			

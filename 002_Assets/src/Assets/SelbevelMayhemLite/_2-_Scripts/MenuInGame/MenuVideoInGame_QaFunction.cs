@@ -38,7 +38,7 @@ public class MenuVideoInGame_QaFunction : MonoBehaviour
 	private bool listExpanded;
 	private Rect[] optionsRect;
 	
-	private SelbevelLanguage currentLanguage = SelbevelLanguage.English;
+	private SelbevelLanguage currentLanguage = SelbevelLanguage.none;
 	private bool langLoaded = false;
 	
 	private XmlNode infoNode;
@@ -245,11 +245,11 @@ public class MenuVideoInGame_QaFunction : MonoBehaviour
 	#region Check Language Functions
 	private void CheckLanguage()
 	{
-		if(currentLanguage == SelbevelLanguage.English)
+		if(currentLanguage == SelbevelLanguage.none)
 		{
 			currentLanguage = SelbevelLanguages.currentLang;
 		}
-		else if(currentLanguage != SelbevelLanguage.English && !langLoaded)
+		else if(currentLanguage != SelbevelLanguage.none && !langLoaded)
 		{
 			ActualiceData();
 			

@@ -59,8 +59,8 @@ public class SkillBtnNBGatherer_DeleteCharge_info : MonoBehaviour {
 	}
 	
 	private void CheckLanguage(){
-		if(currentLanguage == SelbevelLanguage.None){currentLanguage = SelbevelLanguages.currentLang;}
-		else if(currentLanguage != SelbevelLanguage.None && !langLoaded){ActualiceData(); langLoaded = true;}
+		if(currentLanguage == SelbevelLanguage.none){currentLanguage = SelbevelLanguages.currentLang;}
+		else if(currentLanguage != SelbevelLanguage.none && !langLoaded){ActualiceData(); langLoaded = true;}
 		if(langLoaded && currentLanguage != SelbevelLanguages.currentLang){ActualiceData();currentLanguage = SelbevelLanguages.currentLang;}
 	}
 

@@ -350,10 +350,10 @@ public partial class CellHealthGUI : MonoBehaviour {
 	}
 	
 	void CheckLanguage(){
-		if(currentLanguage == SelbevelLanguage.None){
+		if(currentLanguage == SelbevelLanguage.none){
 			currentLanguage = SelbevelLanguages.currentLang;
 		}
-		else if(currentLanguage != SelbevelLanguage.None){
+		else if(currentLanguage != SelbevelLanguage.none){
 			if(!langLoaded){
 				ActualiceData();
 				langLoaded = true;

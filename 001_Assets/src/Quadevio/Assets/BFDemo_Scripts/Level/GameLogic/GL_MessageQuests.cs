@@ -293,10 +293,10 @@ public class GL_MessageQuests : GameLogic {
 	
 	private void CheckNodeInfoLang()
 	{
-		if(currentLanguage == SelbevelLanguage.NULL){
+		if(currentLanguage == SelbevelLanguage.none){
 			currentLanguage = SelbevelLanguages.currentLang;
 		}
-		else if(currentLanguage != SelbevelLanguage.NULL && !nodeLoaded){
+		else if(currentLanguage != SelbevelLanguage.none && !nodeLoaded){
 			ActualiceNode();
 			nodeLoaded = true;
 		}

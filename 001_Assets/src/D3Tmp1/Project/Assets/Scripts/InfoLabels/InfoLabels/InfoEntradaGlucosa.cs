@@ -15,7 +15,7 @@ public class InfoEntradaGlucosa : MonoBehaviour
 	public bool timerChecked;
 	
 	//language
-	SelbevelLanguage currentLanguage = SelbevelLanguage.NONE;
+	SelbevelLanguage currentLanguage = SelbevelLanguage.none;
 	bool langLoaded = false;
 	XmlNode infoNode;
 	string xmlTree;
@@ -85,11 +85,11 @@ public class InfoEntradaGlucosa : MonoBehaviour
 	
 	void CheckLanguage ()
 	{
-		if (currentLanguage == SelbevelLanguage.NONE)
+		if (currentLanguage == SelbevelLanguage.none)
 		{
 			currentLanguage = SelbevelLanguages.currentLang;
 		}
-		else if ((currentLanguage != SelbevelLanguage.NONE)&&(!langLoaded))
+		else if ((currentLanguage != SelbevelLanguage.none)&&(!langLoaded))
 		{
 			infoNode = SelbevelLanguages.lang_current.SelectSingleNode(xmlTree);
 			info =infoNode.InnerText.ToString(CultureInfo.InvariantCulture);

@@ -11,7 +11,7 @@ public class InfoVirus : MonoBehaviour
 	float newLeft,newTop,newWidth,newHeight;
 	
 	//language
-	SelbevelLanguage currentLanguage = SelbevelLanguage.NONE;
+	SelbevelLanguage currentLanguage = SelbevelLanguage.none;
 	bool langLoaded = false;
 	XmlNode infoNode;
 	string xmlTree;
@@ -67,11 +67,11 @@ public class InfoVirus : MonoBehaviour
 	
 	void CheckLanguage ()
 	{
-		if (currentLanguage == SelbevelLanguage.NONE)
+		if (currentLanguage == SelbevelLanguage.none)
 		{
 			currentLanguage = SelbevelLanguages.currentLang;
 		}
-		else if ((currentLanguage != SelbevelLanguage.NONE)&&(!langLoaded))
+		else if ((currentLanguage != SelbevelLanguage.none)&&(!langLoaded))
 		{
 			infoNode = SelbevelLanguages.lang_current.SelectSingleNode(xmlTree);
 			info =infoNode.InnerText.ToString(CultureInfo.InvariantCulture);

@@ -64,7 +64,7 @@ public class SkillBtnNBHunter_Antiviral_info : MonoBehaviour {
 	
 	void CheckLanguage()
 	{
-		if (currentLanguage == SelbevelLanguage.Undefined)
+		if (currentLanguage == SelbevelLanguage.none)
 			currentLanguage = SelbevelLanguages.currentLang;
 		else if (System.Convert.ToInt32(currentLanguage) != 0 && !langLoaded) {
 			ActualiceData();

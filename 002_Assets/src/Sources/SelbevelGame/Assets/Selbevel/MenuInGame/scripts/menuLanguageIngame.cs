@@ -373,8 +373,8 @@ public class MenuLanguageInGame : MonoBehaviour
 
     private void CheckLanguage()
     {
-        if (currentLanguage == SelbevelLanguage.NONE) { currentLanguage = SelbevelLanguages.currentLang; }
-        else if (currentLanguage != SelbevelLanguage.NONE && !langLoaded)
+        if (currentLanguage == SelbevelLanguage.none) { currentLanguage = SelbevelLanguages.currentLang; }
+        else if (currentLanguage != SelbevelLanguage.none && !langLoaded)
         {
             ActualiceData();
             langLoaded = true;
