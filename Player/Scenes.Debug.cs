@@ -1,4 +1,4 @@
-// Unity's part of the debugging tools (issue 9) in the level scenes: the debug keys, the frame rate, the air paths' lines,
+// Unity's part of the debugging tools in the level scenes: the debug keys, the frame rate, the air paths' lines,
 // the name under the mouse, and the sky and fog that follow the visor. Objects, names and inspector settings only.
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-// Unity's part of the road editor (issue 9): the editor's root and its tools, a cell to draw on, the line templates and the
+// Unity's part of the road editor: the editor's root and its tools, a cell to draw on, the line templates and the
 // objective marker. Objects, names, tags, layers and inspector settings only; the scripts do the rest.
 using UnityEngine;
 

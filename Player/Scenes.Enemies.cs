@@ -1,4 +1,4 @@
-// Unity's part of the enemies (issue 7) in the level scenes: the viruses and bacteria, their templates, paths and parents, the
+// Unity's part of the enemies in the level scenes: the viruses and bacteria, their templates, paths and parents, the
 // cell's organelles they attack, the lysosomes, the hunters' skill buttons, the sounds and prefabs they clone, and the sandbox
 // buttons. Objects, names, tags, layers and inspector settings only: the scripts do the rest. Missing art is a blank placeholder.
 using UnityEngine;

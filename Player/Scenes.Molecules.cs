@@ -1,4 +1,4 @@
-// Unity's part of the levels for the molecules and the energy (issue 8): the mitochondria that turn glucose into ATP, the
+// Unity's part of the levels for the molecules and the energy: the mitochondria that turn glucose into ATP, the
 // glucose, ATP and molecule groups with the templates their scripts clone, the damaged organelles the constructors repair,
 // the spots and sounds of the damaged nanobots, the gatherers' skill button and the info label's texts on all this. Objects,
 // names, tags, layers and inspector settings only: the scripts do the rest. Missing art is a blank placeholder.

@@ -1,4 +1,4 @@
-// Unity's part of the levels for the scripts no other part places (issue 10): the fade from black when the level is ready,
+// Unity's part of the levels for the scripts no other part places: the fade from black when the level is ready,
 // the info label's texts on the cell's and the command center's energy, the arrow over the cell's energy, the membrane that
 // clears when the camera is outside the cell, the viruses' random paths, the bacteria's sound by distance, the alcohol's
 // particles, and the inert pieces the levels held (real names, debug helpers). Objects, names and inspector settings only.

@@ -1,4 +1,4 @@
-// Unity's part of the player's units in every level (issue 6): the nanobot templates and what makes, selects, moves and
+// Unity's part of the player's units in every level: the nanobot templates and what makes, selects, moves and
 // recycles their clones; the camera's rig, the visor's organelles, the HUD buttons' art and help labels, the tutorial helpers.
 // Objects, names, tags, layers and inspector settings only: the scripts do the rest. Missing art is a blank placeholder.
 using System;

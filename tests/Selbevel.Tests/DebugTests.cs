@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Selbevel.Tests
 {
-	// The debugging tools in a level (issue 9): the keys, the frame rate, the air paths and the name under the mouse.
+	// The debugging tools in a level: the keys, the frame rate, the air paths and the name under the mouse.
 	public class DebugTests
 	{
 		private static Game Level()

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Selbevel.Tests
 {
-	// The road editor (issue 9). The camera looks at the cell's membrane plates: near the screen's centre one pixel is about
+	// The road editor. The camera looks at the cell's membrane plates: near the screen's centre one pixel is about
 	// 0.044 units on the plates, so 5 pixels apart is 0.22 (one node on F6) and 16 pixels apart is 0.71 (two nodes).
 	public class EditorTests
 	{

@@ -8,7 +8,7 @@ using static Selbevel.Tests.Game;
 
 namespace Selbevel.Tests
 {
-	// The viruses and bacteria (issue 7): their waves and attacks on the cell, the hunters' fight and skills, the lysosome and
+	// The viruses and bacteria: their waves and attacks on the cell, the hunters' fight and skills, the lysosome and
 	// the sandbox buttons, played through a level's own script as the Player runs it.
 	public class EnemyTests
 	{

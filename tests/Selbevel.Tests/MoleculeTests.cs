@@ -10,7 +10,7 @@ using static Selbevel.Tests.Game;
 
 namespace Selbevel.Tests
 {
-	// What the gatherers and constructors do (issue 8): glucose into ATP at a sick mitochondrion, ATP to the command center, a
+	// What the gatherers and constructors do: glucose into ATP at a sick mitochondrion, ATP to the command center, a
 	// gatherer's charge dropped, molecules to a damaged organelle's hole, the organelle repaired, a damaged nanobot rescued.
 	public class MoleculeTests
 	{

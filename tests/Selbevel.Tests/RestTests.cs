@@ -8,7 +8,7 @@ using static Selbevel.Tests.Game;
 
 namespace Selbevel.Tests
 {
-	// Issue 10: the level's parts no other area placed, where the player sees them: the fade from black, the info label on the
+	// The level's parts no other area placed, where the player sees them: the fade from black, the info label on the
 	// cell's and the command center's energy, the arrow over the cell's energy, the viruses' own ways, the alcohol's particles.
 	public class RestTests
 	{

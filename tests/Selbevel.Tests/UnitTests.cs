@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Selbevel.Tests
 {
-	// Issue 6: the player's nanobots (create, select, move, recycle), the camera, the visor and the HUD's help labels.
+	// The player's nanobots (create, select, move, recycle), the camera, the visor and the HUD's help labels.
 	public class UnitTests
 	{
 		// A level as the player finds it: the mouse rests mid-screen (at a screen edge the camera turns), the level has started.
