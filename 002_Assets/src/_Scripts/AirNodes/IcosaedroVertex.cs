@@ -29,8 +29,8 @@ public class IcosaedroVertex : MonoBehaviour {
 			tempParent.Add(new Vector3( coordB, 0, -coordA));
 			tempParent.Add(new Vector3( -coordB, 0, coordA));
 			capas.Add(tempParent);
-			TestFunction01();
 		}
+		TestFunction01();
 	}
 	
 	private void TestFunction01(){

@@ -34,8 +34,8 @@ public class IcosaedroVertex : MonoBehaviour
 			vertex.Add(new Vector3(-coordB, 0, coordA));
 
 			capas.Add(vertex);
-			TestFunction01();
 		}
+		TestFunction01();
 	}
 
 	
