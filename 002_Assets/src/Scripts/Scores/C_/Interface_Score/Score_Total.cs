@@ -47,7 +47,7 @@ public class Score_Total : MonoBehaviour {
 		mainCamera = Camera.mainCamera;
 		
 		labelStyle.wordWrap  = true;
-		labelStyle.clipping  = TextClipping.Clip;
+		labelStyle.clipping  = TextClipping.Overflow;
 		labelStyle.alignment = TextAnchor.MiddleRight;
 		
 		currentPoints = Score_Table.LEVEL_SCORE[Score_Table.CURRENT_LEVEL];
