@@ -24,6 +24,13 @@ public class ArrowVisorNormalGUIH : MonoBehaviour
         StartCoroutine(Blink());
     }
 
+    void Update()
+    {
+        reasonScr = mainCamera.pixelHeight / GUIBaseResolution.HEIGHT;
+        relatedRect = btnVisorNormalGUI.buttonRect;
+        theRect = new Rect(relatedRect.xMin - 8f * reasonScr, relatedRect.yMin - 100f * reasonScr, sizeAspect * gizmoSelect.width * reasonScr, sizeAspect * gizmoSelect.height * reasonScr);
+    }
+
     //ON GUI ==========================================
     void  OnGUI(){
 
